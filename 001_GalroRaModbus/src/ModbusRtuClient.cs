@@ -291,7 +291,7 @@ namespace GalroRa.Modbus
             _LastRequest = null;
 
             ModbusCmdData CmdData = ModbusCore.BuildBatchReadRequestData(_DeviceId, RegAddr, 2);     // формируем запрос
-            await SendRequestAndGetReplyAsync(CmdData).ConfigureAwait(false);                                                          // отправляем запрос (rtu модбас протокол, асинхронно)
+            await SendRequestAndGetReplyAsync(CmdData, cancellationToken).ConfigureAwait(false);                                                          // отправляем запрос (rtu модбас протокол, асинхронно)
             ModbusCore.ParseReply(CmdData);                                                          // парсим ответ
             // The same word order as the synchronous float read: the first register is the high
             // word.
@@ -388,7 +388,7 @@ namespace GalroRa.Modbus
             List<float> Values = new List<float>();
 
             ModbusCmdData CmdData = ModbusCore.BuildBatchReadRequestData(_DeviceId, RegStartAddr, Count * 2);     // формируем запрос
-            await SendRequestAndGetReplyAsync(CmdData).ConfigureAwait(false);                                                          // отправляем запрос (rtu модбас протокол, асинхронно)
+            await SendRequestAndGetReplyAsync(CmdData, cancellationToken).ConfigureAwait(false);                                                          // отправляем запрос (rtu модбас протокол, асинхронно)
             ModbusCore.ParseReply(CmdData);                                                          // парсим ответ
             for (int n = 0; n < CmdData.ReadBatchValues.Count; n += 2)
             {
@@ -479,7 +479,7 @@ namespace GalroRa.Modbus
             _LastRequest = null;
 
             ModbusCmdData CmdData = ModbusCore.BuildWriteRequestData(_DeviceId, RegAddr, Value);    // формируем запрос
-            await SendRequestAndGetReplyAsync(CmdData).ConfigureAwait(false);                                                    // отправляем запрос (rtu модбас протокол, асинхронно)
+            await SendRequestAndGetReplyAsync(CmdData, cancellationToken).ConfigureAwait(false);                                                    // отправляем запрос (rtu модбас протокол, асинхронно)
         }
 
         /// <summary>
@@ -501,7 +501,7 @@ namespace GalroRa.Modbus
             _LastRequest = null;
 
             ModbusCmdData CmdData = ModbusCore.BuildBatchWriteRequestData(_DeviceId, RegStartAddr, Values);    // формируем запрос
-            await SendRequestAndGetReplyAsync(CmdData).ConfigureAwait(false);                                                                    // отправляем запрос (rtu модбас протокол, асинхронно)
+            await SendRequestAndGetReplyAsync(CmdData, cancellationToken).ConfigureAwait(false);                                                                    // отправляем запрос (rtu модбас протокол, асинхронно)
         }
 
         /// <summary>
@@ -525,7 +525,7 @@ namespace GalroRa.Modbus
             UInt32 u = FloatCast.Float2Int(Value, Format);
             List<int> values = new List<int> { (int)(u >> 16), (int)(u & 0xFFFF) };
             ModbusCmdData CmdData = ModbusCore.BuildBatchWriteRequestData(_DeviceId, RegAddr, values);    // формируем запрос
-            await SendRequestAndGetReplyAsync(CmdData).ConfigureAwait(false);                                                    // отправляем запрос (rtu модбас протокол, асинхронно)
+            await SendRequestAndGetReplyAsync(CmdData, cancellationToken).ConfigureAwait(false);                                                    // отправляем запрос (rtu модбас протокол, асинхронно)
         }
 
         /// <summary>
@@ -551,7 +551,7 @@ namespace GalroRa.Modbus
             }
 
             ModbusCmdData CmdData = ModbusCore.BuildBatchWriteRequestData(_DeviceId, RegStartAddr, UIntValues);    // формируем запрос
-            await SendRequestAndGetReplyAsync(CmdData).ConfigureAwait(false);                                                                    // отправляем запрос (rtu модбас протокол, асинхронно)
+            await SendRequestAndGetReplyAsync(CmdData, cancellationToken).ConfigureAwait(false);                                                                    // отправляем запрос (rtu модбас протокол, асинхронно)
         }
 
         /// <summary>
@@ -633,7 +633,7 @@ namespace GalroRa.Modbus
                     }
                 }
                 // заголовок получен, получаем размер полезных данных
-                if (n == 4)
+                if (n == 4 && c == 4)
                 {
                     // Data length arrives big-endian in bytes 2 and 3. The total reply is 4 header
                     // bytes, the data, and 2 CRC bytes. For example, dsz = 10 gives c = 16, with l

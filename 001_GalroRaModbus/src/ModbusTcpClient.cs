@@ -957,10 +957,10 @@ namespace GalroRa.Modbus
 			ModbusCore.CheckTcpReply(replyArr, PayloadLen, this._RequestId, this.Rtu, CmdData.Id);
 
 			// Copy the received data into the reply buffer
-			ReplyData = new byte[PayloadLen];
-			for (int i = 0; i < PayloadLen; i++)
+			ReplyData = new byte[PayloadLen - ModbusConstants.MB_CUSTOM_CMD_HEADER_LEN];
+			for (int i = 0; i < ReplyData.Length; i++)
 			{
-				// Skips the TCP header and the custom command header and copies PayloadLen bytes.
+				// Skips the TCP header and the custom command header, which PayloadLen also counts.
 				ReplyData[i] = replyArr[ModbusConstants.MB_TCP_HEADER_LEN + ModbusConstants.MB_CUSTOM_CMD_HEADER_LEN + i];
 			}
 		}
@@ -1044,7 +1044,7 @@ namespace GalroRa.Modbus
 					}
 				}
 			}
-			while (RecvTotal != ModbusConstants.MB_TCP_EXCEPTION_REPLY_LEN || !ModbusCore.IsTcpException(repArr, this._RequestId, CmdData.Id));
+			while (RecvTotal != repLen && (RecvTotal != ModbusConstants.MB_TCP_EXCEPTION_REPLY_LEN || !ModbusCore.IsTcpException(repArr, this._RequestId, CmdData.Id)));
 
 			if (RecvTotal == ModbusConstants.MB_TCP_EXCEPTION_REPLY_LEN && ModbusCore.IsTcpException(repArr, this._RequestId, CmdData.Id))
 			{
@@ -1179,7 +1179,7 @@ namespace GalroRa.Modbus
 					}
 				}
 			}
-			while (Offset != ModbusConstants.MB_TCP_EXCEPTION_REPLY_LEN || !ModbusCore.IsTcpException(ReplayPacket, this._RequestId, CmdData.Id));
+			while (Offset != ReplyLength && (Offset != ModbusConstants.MB_TCP_EXCEPTION_REPLY_LEN || !ModbusCore.IsTcpException(ReplayPacket, this._RequestId, CmdData.Id)));
 
 			if (Offset == ModbusConstants.MB_TCP_EXCEPTION_REPLY_LEN && ModbusCore.IsTcpException(ReplayPacket, this._RequestId, CmdData.Id))
 			{
