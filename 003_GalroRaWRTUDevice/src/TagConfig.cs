@@ -454,23 +454,23 @@ namespace GalroRa.WRTUDevice
         }
 
         /// <summary>
-        /// An analog alarm counts as set only if at least one level is enabled, a change alarm only
-        /// if it has alarm values; any other non-disabled type counts as set.
+        /// A limit alarm counts as set only if at least one level is enabled, an exact-value alarm
+        /// only if it has alarm values; any other non-disabled type counts as set.
         /// </summary>
         public bool IsAlarmsSet
         {
             get
             {
-                if (this.AlarmCfg.Type == (int)AlarmTypes.DISABLED)
+                if (this.AlarmCfg.Type == (int)AlarmTypes.WRTU_ALARM_TYPE_NONE)
                     return false;
-                if (this.AlarmCfg.Type == (int)AlarmTypes.ANALOG)
+                if (this.AlarmCfg.Type == (int)AlarmTypes.WRTU_ALARM_TYPE_LIMIT)
                 {
                     if ((this.AlarmCfg.LowEnabled != 0) || (this.AlarmCfg.LowLowEnabled != 0) || (this.AlarmCfg.NormalEnabled != 0) || (this.AlarmCfg.HighEnabled != 0) || (this.AlarmCfg.HighHighEnabled != 0))
                         return true;
                     else
                         return false;
                 }
-                if (this.AlarmCfg.Type == (int)AlarmTypes.CHANGE)
+                if (this.AlarmCfg.Type == (int)AlarmTypes.WRTU_ALARM_TYPE_EXACTVALUE)
                 {
                     if (this.AlarmCfg.AlarmValueCount > 0)
                         return true;
