@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using System.IO;
+using System.Globalization;
 using GalroRa.WRTUDevice.Configuration;
 
 namespace GalroRa.WRTUDevice
@@ -451,10 +452,10 @@ namespace GalroRa.WRTUDevice
                     tg.AverageMethod = (Constants.AverageMethod)Enum.Parse(typeof(Constants.AverageMethod), IsResetOnLog.Value);
 
                 tg.EquationType = Byte.Parse(TagItem.Descendants("EquationType").FirstOrDefault().Value);
-                // float.Parse uses the current culture, so a file written where the decimal
-                // separator is a comma does not parse the same way elsewhere.
-                tg.a = float.Parse(TagItem.Descendants("A").FirstOrDefault().Value);
-                tg.b = float.Parse(TagItem.Descendants("B").FirstOrDefault().Value);
+                // Floats are parsed culture-invariant, as TagConfig.ToXML writes them, so the
+                // file reads the same under any locale.
+                tg.a = float.Parse(TagItem.Descendants("A").FirstOrDefault().Value, CultureInfo.InvariantCulture);
+                tg.b = float.Parse(TagItem.Descendants("B").FirstOrDefault().Value, CultureInfo.InvariantCulture);
 
                 // Load Scaling info
                 var ScalingInfoElement = TagItem.Descendants("ScalingInfo").FirstOrDefault();
@@ -464,8 +465,8 @@ namespace GalroRa.WRTUDevice
                     tg.ScalingInfo.IsEnabled = Boolean.Parse(ScalingInfoElement.Descendants("Enabled").FirstOrDefault().Value);
                     tg.ScalingInfo.ZeroScaleCounts = UInt16.Parse(ScalingInfoElement.Descendants("ZeroScaleCounts").FirstOrDefault().Value);
                     tg.ScalingInfo.FullScaleCounts = UInt16.Parse(ScalingInfoElement.Descendants("FullScaleCounts").FirstOrDefault().Value);
-                    tg.ScalingInfo.ZeroScaleOutput = Single.Parse(ScalingInfoElement.Descendants("ZeroScaleOutput").FirstOrDefault().Value);
-                    tg.ScalingInfo.FullScaleOutput = Single.Parse(ScalingInfoElement.Descendants("FullScaleOutput").FirstOrDefault().Value);
+                    tg.ScalingInfo.ZeroScaleOutput = Single.Parse(ScalingInfoElement.Descendants("ZeroScaleOutput").FirstOrDefault().Value, CultureInfo.InvariantCulture);
+                    tg.ScalingInfo.FullScaleOutput = Single.Parse(ScalingInfoElement.Descendants("FullScaleOutput").FirstOrDefault().Value, CultureInfo.InvariantCulture);
                 }
 
                 // Load Alarms info
@@ -476,11 +477,11 @@ namespace GalroRa.WRTUDevice
                     // required; the per-level enable bytes are optional.
                     tg.AlarmCfg.Type = byte.Parse(AlarmsElement.Descendants("Type").FirstOrDefault().Value);
                     tg.AlarmCfg.Timeout = Int32.Parse(AlarmsElement.Descendants("Timeout").FirstOrDefault().Value);
-                    tg.AlarmCfg.Deadband = Single.Parse(AlarmsElement.Descendants("Deadband").FirstOrDefault().Value);
-                    tg.AlarmCfg.LowLow = Single.Parse(AlarmsElement.Descendants("LowLow").FirstOrDefault().Value);
-                    tg.AlarmCfg.Low = Single.Parse(AlarmsElement.Descendants("Low").FirstOrDefault().Value);
-                    tg.AlarmCfg.High = Single.Parse(AlarmsElement.Descendants("High").FirstOrDefault().Value);
-                    tg.AlarmCfg.HighHigh = Single.Parse(AlarmsElement.Descendants("HighHigh").FirstOrDefault().Value);
+                    tg.AlarmCfg.Deadband = Single.Parse(AlarmsElement.Descendants("Deadband").FirstOrDefault().Value, CultureInfo.InvariantCulture);
+                    tg.AlarmCfg.LowLow = Single.Parse(AlarmsElement.Descendants("LowLow").FirstOrDefault().Value, CultureInfo.InvariantCulture);
+                    tg.AlarmCfg.Low = Single.Parse(AlarmsElement.Descendants("Low").FirstOrDefault().Value, CultureInfo.InvariantCulture);
+                    tg.AlarmCfg.High = Single.Parse(AlarmsElement.Descendants("High").FirstOrDefault().Value, CultureInfo.InvariantCulture);
+                    tg.AlarmCfg.HighHigh = Single.Parse(AlarmsElement.Descendants("HighHigh").FirstOrDefault().Value, CultureInfo.InvariantCulture);
 
                     XElement z = null;
                     z = AlarmsElement.Descendants("LowLowEnabled").FirstOrDefault();
