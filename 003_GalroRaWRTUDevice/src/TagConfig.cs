@@ -340,7 +340,7 @@ namespace GalroRa.WRTUDevice
                 result.Add((byte)(this.IsBitMapEnabled == true ? 1 : 0));
                 // Firmware 261 to 266 uses revision 5, whose parser expects one padding byte after
                 // the bitmap flag.
-                if(firmwareVersion < 267)
+                if(TagCfgLen == 5)
                     result.Add((byte)0); //fake to align structure
             }
 
