@@ -1,0 +1,76 @@
+using System;
+using System.Collections.Generic;
+
+namespace GalroRa.WRTUDevice
+{
+	/// <summary>
+	/// One record of the device's log, as ReadLogRecords carries it: Length bytes, numbers
+	/// big-endian, the float in BitConverter's order (as the other records), the time in UTC as
+	/// year - 2000, month, day, hour, minute, second. Fields a record kind does not use are zero.
+	/// </summary>
+	public class LogRecord
+	{
+		public const int Length = 28;
+
+		public uint RecordId;
+		public DateTime Time;
+		public RecordTypes Type;
+		public int TagId;
+		public int RawValue;
+		public float CalcValue;
+		public AlarmCondition Alarm;
+		public EventType EventType;
+		public byte EventId;
+		public uint EventData;
+
+		public void Parse(byte[] RawData, int Offset)
+		{
+			int i = Offset;
+			RecordId = (uint)GetInt32(RawData, i);
+			i += 4;
+			Time = new DateTime(2000 + RawData[i], RawData[i + 1], RawData[i + 2], RawData[i + 3], RawData[i + 4], RawData[i + 5], DateTimeKind.Utc);
+			i += 6;
+			Type = (RecordTypes)RawData[i++];
+			TagId = (RawData[i] << 8) | RawData[i + 1];
+			i += 2;
+			RawValue = GetInt32(RawData, i);
+			i += 4;
+			CalcValue = BitConverter.ToSingle(RawData, i);
+			i += 4;
+			Alarm = (AlarmCondition)RawData[i++];
+			EventType = (EventType)RawData[i++];
+			EventId = RawData[i++];
+			EventData = (uint)GetInt32(RawData, i);
+		}
+
+		public byte[] ToArray()
+		{
+			var list = new List<byte>();
+			AddInt32(list, (int)RecordId);
+			list.AddRange(new byte[] { (byte)(Time.Year - 2000), (byte)Time.Month, (byte)Time.Day, (byte)Time.Hour, (byte)Time.Minute, (byte)Time.Second });
+			list.Add((byte)Type);
+			list.Add((byte)(TagId >> 8));
+			list.Add((byte)TagId);
+			AddInt32(list, RawValue);
+			list.AddRange(BitConverter.GetBytes(CalcValue));
+			list.Add((byte)Alarm);
+			list.Add((byte)EventType);
+			list.Add(EventId);
+			AddInt32(list, (int)EventData);
+			return list.ToArray();
+		}
+
+		private static int GetInt32(byte[] RawData, int Offset)
+		{
+			return (RawData[Offset] << 24) | (RawData[Offset + 1] << 16) | (RawData[Offset + 2] << 8) | RawData[Offset + 3];
+		}
+
+		private static void AddInt32(List<byte> List, int Value)
+		{
+			List.Add((byte)(Value >> 24));
+			List.Add((byte)(Value >> 16));
+			List.Add((byte)(Value >> 8));
+			List.Add((byte)Value);
+		}
+	}
+}
