@@ -6,7 +6,6 @@ using System.Management;
 using System.Security.Cryptography;
 
 using WRTUClient.Helpers;
-using WRTUDevice.Modbus;
 
 namespace WRTUClient
 {

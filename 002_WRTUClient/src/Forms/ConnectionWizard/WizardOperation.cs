@@ -1,8 +1,6 @@
 using System.Windows.Forms;
 
 using WRTUClient.Helpers;
-using WRTUDevice.Helpers.ClientServer;
-using WRTUDevice.Packets.Replies;
 
 namespace WRTUClient.Forms.ConnectionWizard
 {
