@@ -35,6 +35,7 @@ namespace WRTUDeviceStub
 			this.UnitId = UnitId;
 			this.TcpPort = TcpPort;
 			this.RtuPort = RtuPort;
+			InitDevice();
 		}
 
 		public void Start()
