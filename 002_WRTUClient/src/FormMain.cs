@@ -4,10 +4,12 @@ using System.Drawing;
 using System.IO;
 using System.IO.Ports;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using GalroRa.Modbus;
+using GalroRa.WinMLib;
 using GalroRa.WRTUDevice;
 using GalroRa.WRTUDevice.Helpers;
 using WRTUClient.Forms;
@@ -34,6 +36,13 @@ namespace WRTUClient
 		/// Toolbar buttons that work only while connected.
 		/// </summary>
 		private List<ToolStripItem> _OnlineButtons = new List<ToolStripItem>();
+		/// <summary>
+		/// The logged records last downloaded, kept for export, and the export settings.
+		/// </summary>
+		private List<LogRecord> _LoggedRecords = new List<LogRecord>();
+		private ExportDataInfo _ExportDataInfo = new ExportDataInfo();
+		private ToolStripButton _btnExportData;
+		private ToolStripStatusLabel _ctrlLoggedRecords = new ToolStripStatusLabel();
 		#endregion Private members
 
 		public FormMain()
@@ -51,6 +60,10 @@ namespace WRTUClient
 		/// </summary>
 		private void AddToolButtons()
 		{
+			AddToolButton("Download Data", Resources.Download_Data, DownloadData_OnClick, true);
+			_btnExportData = AddToolButton("Export Data", Resources.Export_Data, ExportData_OnClick, false);
+			_ctrlStatusBar.Items.Insert(_ctrlStatusBar.Items.IndexOf(_ctrlProgressText), _ctrlLoggedRecords);
+			ShowLoggedRecordsCount();
 		}
 
 		private ToolStripButton AddToolButton(string Text, Image Image, EventHandler OnClick, bool OnlineOnly)
@@ -181,6 +194,76 @@ namespace WRTUClient
 			RunOnUi(() => ShowProgress(text, e.TotalItems > 0 ? e.CurrentItem * 100 / e.TotalItems : 0));
 		}
 		#endregion Device operations
+
+		#region Logged data
+		/// <summary>
+		/// Reads all the device's logged records with their progress in Progress and keeps them for
+		/// export. Progress's Cancel throws TaskCancelException and keeps the records had before.
+		/// </summary>
+		internal void DownloadLoggedData(FormReadLoggedData Progress)
+		{
+			var options = new ReadLoggedDataOptions() { ReadDataRecords = true, ReadAlarmRecords = true, ReadEventRecords = true };
+			_LoggedRecords = _Device.ReadLoggedData(options, (n, last) => Progress.UpdateData(n, new DateTimeSimple(last.Time.ToLocalTime())), () => Progress.IsCanceled);
+			RunOnUi(ShowLoggedRecordsCount);
+		}
+
+		internal void ExportLoggedData(ExportDataInfo Info)
+		{
+			DataExporter.Export(Info, _LoggedRecords, _DevCfg);
+		}
+
+		private void ShowLoggedRecordsCount()
+		{
+			_ctrlLoggedRecords.Text = string.Format("{0} records", _LoggedRecords.Count);
+			_btnExportData.Enabled = _LoggedRecords.Count > 0;
+		}
+
+		private void DownloadData_OnClick(object sender, EventArgs e)
+		{
+			using (var dlg = new FormReadLoggedData())
+			{
+				try
+				{
+					dlg.TotalRecords = _Device.ReadLoggedRecordsCount();
+				}
+				catch (Exception ex)
+				{
+					MessageBox.Show(this, ex.Message, "Download data", MessageBoxButtons.OK, MessageBoxIcon.Error);
+					return;
+				}
+				// A failure stays shown in the dialog until its Cancel is pressed.
+				dlg.Shown += (s, a) => Task.Run(() =>
+				{
+					try
+					{
+						DownloadLoggedData(dlg);
+					}
+					catch (Exception ex) when (!dlg.IsCanceled)
+					{
+						dlg.UpdateErrorText(ex.Message);
+						while (!dlg.IsCanceled) Thread.Sleep(100);
+					}
+				}).ContinueWith(t => RunOnUi(() => dlg.DialogResult = DialogResult.OK));
+				dlg.ShowDialog(this);
+			}
+		}
+
+		private void ExportData_OnClick(object sender, EventArgs e)
+		{
+			using (var dlg = new FormExportData(_ExportDataInfo))
+			{
+				if (dlg.ShowDialog(this) != DialogResult.OK) return;
+				try
+				{
+					ExportLoggedData(_ExportDataInfo);
+				}
+				catch (Exception ex)
+				{
+					MessageBox.Show(this, ex.Message, "Export data", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				}
+			}
+		}
+		#endregion Logged data
 
 		#region Configuration file
 		internal void OpenConfigFile(string PathToFile)
