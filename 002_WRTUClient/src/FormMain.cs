@@ -253,15 +253,8 @@ namespace WRTUClient
 			using (var dlg = new FormExportData(_ExportDataInfo))
 			{
 				if (dlg.ShowDialog(this) != DialogResult.OK) return;
-				try
-				{
-					ExportLoggedData(_ExportDataInfo);
-				}
-				catch (Exception ex)
-				{
-					MessageBox.Show(this, ex.Message, "Export data", MessageBoxButtons.OK, MessageBoxIcon.Error);
-				}
 			}
+			RunDeviceTask("Export data", () => ExportLoggedData(_ExportDataInfo));
 		}
 		#endregion Logged data
 
