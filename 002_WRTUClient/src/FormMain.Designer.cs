@@ -51,6 +51,9 @@ namespace WRTUClient
 			this._ctrlLoggerState = new System.Windows.Forms.ToolStripStatusLabel();
 			this._ctrlProgressText = new System.Windows.Forms.ToolStripStatusLabel();
 			this._ctrlProgressBar = new System.Windows.Forms.ToolStripProgressBar();
+			this._ctrlMenu = new System.Windows.Forms.MenuStrip();
+			this._mnuHelp = new System.Windows.Forms.ToolStripMenuItem();
+			this._mnuCheckForUpdates = new System.Windows.Forms.ToolStripMenuItem();
 			this._ctrlToolBar.SuspendLayout();
 			this._ctrlStatusBar.SuspendLayout();
 			this.SuspendLayout();
@@ -211,6 +214,25 @@ namespace WRTUClient
 			this._ctrlProgressBar.Size = new System.Drawing.Size(150, 16);
 			this._ctrlProgressBar.Visible = false;
 			// 
+			// _ctrlMenu
+			// 
+			this._ctrlMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+			this._mnuHelp});
+			this._ctrlMenu.Name = "_ctrlMenu";
+			// 
+			// _mnuHelp
+			// 
+			this._mnuHelp.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+			this._mnuCheckForUpdates});
+			this._mnuHelp.Name = "_mnuHelp";
+			this._mnuHelp.Text = "&Help";
+			// 
+			// _mnuCheckForUpdates
+			// 
+			this._mnuCheckForUpdates.Name = "_mnuCheckForUpdates";
+			this._mnuCheckForUpdates.Text = "Check for &updates...";
+			this._mnuCheckForUpdates.Click += new System.EventHandler(this.CheckForUpdates_OnClick);
+			// 
 			// FormMain
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
@@ -219,6 +241,8 @@ namespace WRTUClient
 			this.Controls.Add(this._ctrlTagList);
 			this.Controls.Add(this._ctrlStatusBar);
 			this.Controls.Add(this._ctrlToolBar);
+			this.Controls.Add(this._ctrlMenu);
+			this.MainMenuStrip = this._ctrlMenu;
 			this.Icon = global::WRTUClient.Properties.Resources.WRTU;
 			this.Name = "FormMain";
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
@@ -258,5 +282,8 @@ namespace WRTUClient
 		private System.Windows.Forms.ToolStripStatusLabel _ctrlLoggerState;
 		private System.Windows.Forms.ToolStripStatusLabel _ctrlProgressText;
 		private System.Windows.Forms.ToolStripProgressBar _ctrlProgressBar;
+		private System.Windows.Forms.MenuStrip _ctrlMenu;
+		private System.Windows.Forms.ToolStripMenuItem _mnuHelp;
+		private System.Windows.Forms.ToolStripMenuItem _mnuCheckForUpdates;
 	}
 }

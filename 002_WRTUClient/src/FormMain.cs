@@ -212,6 +212,61 @@ namespace WRTUClient
 		}
 		#endregion Saved connections
 
+		#region Software update
+		private SoftwareUpdater _Updater;
+
+		private void CheckForUpdates_OnClick(object sender, EventArgs e)
+		{
+			_mnuCheckForUpdates.Enabled = false;
+			_Updater = new SoftwareUpdater();
+			_Updater.BeginCheckForUpdate((info, data) => RunOnUi(() => OnUpdateChecked(info)), null);
+		}
+
+		/// <summary>
+		/// Offers a newer version found on the update server and downloads it on yes.
+		/// </summary>
+		private void OnUpdateChecked(SoftwareInfo Info)
+		{
+			_mnuCheckForUpdates.Enabled = true;
+			const string title = "Check for updates";
+			try
+			{
+				if (Info.IsFailed) throw Info.Excetion;
+				var current = typeof(FormMain).Assembly.GetName().Version;
+				if (new Version(Info.Version) <= current)
+				{
+					MessageBox.Show(this, string.Format("You have the latest version ({0}).", current), title, MessageBoxButtons.OK, MessageBoxIcon.Information);
+					return;
+				}
+				string text = string.Format("Version {0} (released {1}) is available:\n\n{2}\n\nDownload and install it now?",
+					Info.Version, Info.ReleaseDate, string.Join("\n", Info.ChangesList.Select(c => "- " + c)));
+				if (MessageBox.Show(this, text, title, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes) return;
+				_Updater.BeginDownloading((package, data) => RunOnUi(() => OnUpdateDownloaded(package)), null);
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show(this, ex.Message, title, MessageBoxButtons.OK, MessageBoxIcon.Error);
+			}
+		}
+
+		/// <summary>
+		/// Starts the downloaded setup; a failed download or start is shown.
+		/// </summary>
+		private void OnUpdateDownloaded(UpdatePackageInfo Package)
+		{
+			if (Package.IsCanceled) return;
+			try
+			{
+				if (Package.IsFailed) throw Package.Excetion;
+				_Updater.BeginUpdateSetup();
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show(this, ex.Message, "Software update", MessageBoxButtons.OK, MessageBoxIcon.Error);
+			}
+		}
+		#endregion Software update
+
 		#region View
 		private void FillTagList()
 		{

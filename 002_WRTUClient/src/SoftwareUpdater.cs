@@ -182,6 +182,8 @@ namespace WRTUClient
 			{
 				_UpdatePackageInfo.IsCanceled = true;
 			}
+			_UpdatePackageInfo.IsFailed = e.Error != null;
+			_UpdatePackageInfo.Excetion = e.Error;
 
 			if (_Callback != null)
 			{
