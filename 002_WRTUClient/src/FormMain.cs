@@ -178,7 +178,10 @@ namespace WRTUClient
 			{
 				text += " - " + e.ErrorMessage;
 			}
-			RunOnUi(() => ShowProgress(text, e.TotalItems > 0 ? e.CurrentItem * 100 / e.TotalItems : 0));
+			// The bar shows the step's place among the read steps or among the write steps.
+			bool read = e.Operation <= ConfigOperation.ReadUserExpressionList;
+			int first = read ? 0 : (int)ConfigOperation.SetDefaults, last = read ? (int)ConfigOperation.ReadUserExpressionList : (int)ConfigOperation.SaveCounters;
+			RunOnUi(() => ShowProgress(text, ((int)e.Operation - first + 1) * 100 / (last - first + 1)));
 		}
 		#endregion Device operations
 
