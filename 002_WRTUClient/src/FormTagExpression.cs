@@ -58,7 +58,7 @@ namespace WRTUClient
                     int i = 0;
                     // Zero marks the end of the stored entries. _Index ends at the count of
                     // leading non-zero entries, e.g. {5, 1, 7, 0, ...} gives 3.
-                    while (this.Expression.Expression[i++] != 0)
+                    while (i < this.Expression.Expression.Length && this.Expression.Expression[i++] != 0)
                     {
                         _Index++;
                     }
@@ -167,6 +167,7 @@ namespace WRTUClient
         //
         private void AddMUL_OnClick(object sender, EventArgs e)
         {
+            if (_Index >= 19) return;
             _ctrlExpressionLabel.Text += " * ";
             this.Expression.Expression[_Index] = 3;
             _Index++;
@@ -188,6 +189,7 @@ namespace WRTUClient
         //
         private void AddDIV_OnClick(object sender, EventArgs e)
         {
+            if (_Index >= 19) return;
             _ctrlExpressionLabel.Text += " / ";
             this.Expression.Expression[_Index] = 4;
             _Index++;
