@@ -11,6 +11,9 @@ using GalroRa.WRTUDevice.Constants;
 using GalroRa.WRTUDevice.Helpers;
 using WRTUClient.Forms;
 
+// The csproj's InternalsVisibleTo item is not turned into an attribute while GenerateAssemblyInfo is off.
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("WRTU.Tests")]
+
 namespace WRTUClient
 {
     public partial class FormTagInfo
