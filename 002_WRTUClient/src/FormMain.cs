@@ -51,6 +51,7 @@ namespace WRTUClient
 		/// </summary>
 		private void AddToolButtons()
 		{
+			AddTagButtons();
 		}
 
 		private ToolStripButton AddToolButton(string Text, Image Image, EventHandler OnClick, bool OnlineOnly)
