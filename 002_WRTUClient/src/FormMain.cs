@@ -4,12 +4,10 @@ using System.Drawing;
 using System.IO;
 using System.IO.Ports;
 using System.Linq;
-using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using GalroRa.Modbus;
-using GalroRa.WinMLib;
 using GalroRa.WRTUDevice;
 using GalroRa.WRTUDevice.Helpers;
 using WRTUClient.Forms;
@@ -36,13 +34,6 @@ namespace WRTUClient
 		/// Toolbar buttons that work only while connected.
 		/// </summary>
 		private List<ToolStripItem> _OnlineButtons = new List<ToolStripItem>();
-		/// <summary>
-		/// The logged records last downloaded, kept for export, and the export settings.
-		/// </summary>
-		private List<LogRecord> _LoggedRecords = new List<LogRecord>();
-		private ExportDataInfo _ExportDataInfo = new ExportDataInfo();
-		private ToolStripButton _btnExportData;
-		private ToolStripStatusLabel _ctrlLoggedRecords = new ToolStripStatusLabel();
 		#endregion Private members
 
 		public FormMain()
@@ -60,10 +51,8 @@ namespace WRTUClient
 		/// </summary>
 		private void AddToolButtons()
 		{
-			AddToolButton("Download Data", Resources.Download_Data, DownloadData_OnClick, true);
-			_btnExportData = AddToolButton("Export Data", Resources.Export_Data, ExportData_OnClick, false);
-			_ctrlStatusBar.Items.Insert(_ctrlStatusBar.Items.IndexOf(_ctrlProgressText), _ctrlLoggedRecords);
-			ShowLoggedRecordsCount();
+			AddTagButtons();
+			AddLoggedDataButtons();
 		}
 
 		private ToolStripButton AddToolButton(string Text, Image Image, EventHandler OnClick, bool OnlineOnly)
@@ -191,72 +180,12 @@ namespace WRTUClient
 			{
 				text += " - " + e.ErrorMessage;
 			}
-			RunOnUi(() => ShowProgress(text, e.TotalItems > 0 ? e.CurrentItem * 100 / e.TotalItems : 0));
+			// The bar shows the step's place among the read steps or among the write steps.
+			bool read = e.Operation <= ConfigOperation.ReadUserExpressionList;
+			int first = read ? 0 : (int)ConfigOperation.SetDefaults, last = read ? (int)ConfigOperation.ReadUserExpressionList : (int)ConfigOperation.SaveCounters;
+			RunOnUi(() => ShowProgress(text, ((int)e.Operation - first + 1) * 100 / (last - first + 1)));
 		}
 		#endregion Device operations
-
-		#region Logged data
-		/// <summary>
-		/// Reads all the device's logged records with their progress in Progress and keeps them for
-		/// export. Progress's Cancel throws TaskCancelException and keeps the records had before.
-		/// </summary>
-		internal void DownloadLoggedData(FormReadLoggedData Progress)
-		{
-			var options = new ReadLoggedDataOptions() { ReadDataRecords = true, ReadAlarmRecords = true, ReadEventRecords = true };
-			_LoggedRecords = _Device.ReadLoggedData(options, (n, last) => Progress.UpdateData(n, new DateTimeSimple(last.Time.ToLocalTime())), () => Progress.IsCanceled);
-			RunOnUi(ShowLoggedRecordsCount);
-		}
-
-		internal void ExportLoggedData(ExportDataInfo Info)
-		{
-			DataExporter.Export(Info, _LoggedRecords, _DevCfg);
-		}
-
-		private void ShowLoggedRecordsCount()
-		{
-			_ctrlLoggedRecords.Text = string.Format("{0} records", _LoggedRecords.Count);
-			_btnExportData.Enabled = _LoggedRecords.Count > 0;
-		}
-
-		private void DownloadData_OnClick(object sender, EventArgs e)
-		{
-			using (var dlg = new FormReadLoggedData())
-			{
-				try
-				{
-					dlg.TotalRecords = _Device.ReadLoggedRecordsCount();
-				}
-				catch (Exception ex)
-				{
-					MessageBox.Show(this, ex.Message, "Download data", MessageBoxButtons.OK, MessageBoxIcon.Error);
-					return;
-				}
-				// A failure stays shown in the dialog until its Cancel is pressed.
-				dlg.Shown += (s, a) => Task.Run(() =>
-				{
-					try
-					{
-						DownloadLoggedData(dlg);
-					}
-					catch (Exception ex) when (!dlg.IsCanceled)
-					{
-						dlg.UpdateErrorText(ex.Message);
-						while (!dlg.IsCanceled) Thread.Sleep(100);
-					}
-				}).ContinueWith(t => RunOnUi(() => dlg.DialogResult = DialogResult.OK));
-				dlg.ShowDialog(this);
-			}
-		}
-
-		private void ExportData_OnClick(object sender, EventArgs e)
-		{
-			using (var dlg = new FormExportData(_ExportDataInfo))
-			{
-				if (dlg.ShowDialog(this) != DialogResult.OK) return;
-			}
-			RunDeviceTask("Export data", () => ExportLoggedData(_ExportDataInfo));
-		}
-		#endregion Logged data
 
 		#region Configuration file
 		internal void OpenConfigFile(string PathToFile)
@@ -287,6 +216,61 @@ namespace WRTUClient
 				new XElement("Name", c.Name), new XElement("DeviceName", c.DeviceName), new XElement("DeviceID", c.DeviceID)))).Save(ConnectionsFilePath);
 		}
 		#endregion Saved connections
+
+		#region Software update
+		private SoftwareUpdater _Updater;
+
+		private void CheckForUpdates_OnClick(object sender, EventArgs e)
+		{
+			_mnuCheckForUpdates.Enabled = false;
+			_Updater = new SoftwareUpdater();
+			_Updater.BeginCheckForUpdate((info, data) => RunOnUi(() => OnUpdateChecked(info)), null);
+		}
+
+		/// <summary>
+		/// Offers a newer version found on the update server and downloads it on yes.
+		/// </summary>
+		private void OnUpdateChecked(SoftwareInfo Info)
+		{
+			_mnuCheckForUpdates.Enabled = true;
+			const string title = "Check for updates";
+			try
+			{
+				if (Info.IsFailed) throw Info.Excetion;
+				var current = typeof(FormMain).Assembly.GetName().Version;
+				if (new Version(Info.Version) <= current)
+				{
+					MessageBox.Show(this, string.Format("You have the latest version ({0}).", current), title, MessageBoxButtons.OK, MessageBoxIcon.Information);
+					return;
+				}
+				string text = string.Format("Version {0} (released {1}) is available:\n\n{2}\n\nDownload and install it now?",
+					Info.Version, Info.ReleaseDate, string.Join("\n", Info.ChangesList.Select(c => "- " + c)));
+				if (MessageBox.Show(this, text, title, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes) return;
+				_Updater.BeginDownloading((package, data) => RunOnUi(() => OnUpdateDownloaded(package)), null);
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show(this, ex.Message, title, MessageBoxButtons.OK, MessageBoxIcon.Error);
+			}
+		}
+
+		/// <summary>
+		/// Starts the downloaded setup; a failed download or start is shown.
+		/// </summary>
+		private void OnUpdateDownloaded(UpdatePackageInfo Package)
+		{
+			if (Package.IsCanceled) return;
+			try
+			{
+				if (Package.IsFailed) throw Package.Excetion;
+				_Updater.BeginUpdateSetup();
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show(this, ex.Message, "Software update", MessageBoxButtons.OK, MessageBoxIcon.Error);
+			}
+		}
+		#endregion Software update
 
 		#region View
 		private void FillTagList()
