@@ -12,6 +12,10 @@ using Xunit;
 
 namespace WRTU.Tests
 {
+	/// <summary>
+	/// In the main window's collection: its connections file is static.
+	/// </summary>
+	[Collection("Main window")]
 	public class ExportTests
 	{
 		private static string TempFile(string Extension)
@@ -49,6 +53,7 @@ namespace WRTU.Tests
 		[Fact]
 		public void MainWindowDownloadsLoggedDataAndExportsIt()
 		{
+			FormMain.ConnectionsFilePath = TempFile(".xml");
 			var stub = new DeviceStub(1, 0, 0) { HistoryMinutes = 10 };
 			stub.Start();
 			var cfg = new DeviceConfiguration();
