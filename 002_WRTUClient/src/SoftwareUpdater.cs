@@ -110,11 +110,11 @@ namespace WRTUClient
 					wc = new WebClient() { CachePolicy = new RequestCachePolicy(RequestCacheLevel.NoCacheNoStore) };
 					wc.DownloadProgressChanged += new DownloadProgressChangedEventHandler(DownloadProgress);
 					wc.DownloadFileCompleted += new AsyncCompletedEventHandler(DownloadComplete);
-					wc.DownloadFileAsync(new Uri(fileUri), fullFilePath);
 
 					_UpdatePackageInfo.IsFailed = false;
 					_UpdatePackageInfo.IsCanceled = false;
 					_UpdatePackageInfo.PathToFile = fullFilePath;
+					wc.DownloadFileAsync(new Uri(fileUri), fullFilePath);
 				}
 				catch (Exception ex)
 				{
