@@ -5,6 +5,9 @@ using System.IO.Ports;
 using System.Threading;
 using WRTUDeviceStub;
 
+// Mono's Windows Forms is not safe with forms on several threads at once: one test at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace WRTU.Tests
 {
 	/// <summary>
