@@ -28,7 +28,6 @@ namespace WRTUClient
 			AddToolButton("Download Data", Resources.Download_Data, DownloadData_OnClick, true);
 			_btnExportData = AddToolButton("Export Data", Resources.Export_Data, ExportData_OnClick, false);
 			_ctrlStatusBar.Items.Insert(_ctrlStatusBar.Items.IndexOf(_ctrlProgressText), _ctrlLoggedRecords);
-			ShowLoggedRecordsCount();
 		}
 
 		/// <summary>
@@ -50,7 +49,7 @@ namespace WRTUClient
 		private void ShowLoggedRecordsCount()
 		{
 			_ctrlLoggedRecords.Text = string.Format("{0} records", _LoggedRecords.Count);
-			_btnExportData.Enabled = _LoggedRecords.Count > 0;
+			_btnExportData.Enabled = !_IsBusy && _LoggedRecords.Count > 0;
 		}
 
 		private void DownloadData_OnClick(object sender, EventArgs e)

@@ -31,9 +31,10 @@ namespace WRTUClient
 		private int _SortColumn = -1;
 		private SortOrder _SortOrder;
 		/// <summary>
-		/// Toolbar buttons that work only while connected.
+		/// Toolbar buttons that work only while connected, and the other added ones.
 		/// </summary>
 		private List<ToolStripItem> _OnlineButtons = new List<ToolStripItem>();
+		private List<ToolStripItem> _OfflineButtons = new List<ToolStripItem>();
 		#endregion Private members
 
 		public FormMain()
@@ -42,24 +43,16 @@ namespace WRTUClient
 			_DevCfg = new DeviceConfiguration();
 			_State = ClientState.Offline;
 			_OnlineButtons.AddRange(new ToolStripItem[] { _btnDisconnect, _btnReadConfig, _btnWriteConfig });
-			AddToolButtons();
-			UpdateControls();
-		}
-
-		/// <summary>
-		/// Further toolbar buttons, one line each: AddToolButton(text, image, handler, onlineOnly).
-		/// </summary>
-		private void AddToolButtons()
-		{
 			AddTagButtons();
 			AddLoggedDataButtons();
+			UpdateControls();
 		}
 
 		private ToolStripButton AddToolButton(string Text, Image Image, EventHandler OnClick, bool OnlineOnly)
 		{
 			var button = new ToolStripButton(Text, Image, OnClick);
 			_ctrlToolBar.Items.Add(button);
-			if (OnlineOnly) _OnlineButtons.Add(button);
+			(OnlineOnly ? _OnlineButtons : _OfflineButtons).Add(button);
 			return button;
 		}
 
@@ -300,6 +293,12 @@ namespace WRTUClient
 			{
 				button.Enabled = !_IsBusy && online;
 			}
+			foreach (var button in _OfflineButtons)
+			{
+				button.Enabled = !_IsBusy;
+			}
+			_ctrlTagList.Enabled = !_IsBusy;
+			ShowLoggedRecordsCount();
 
 			_ctrlClientState.Text = _State.ToString();
 			_ctrlDeviceName.Text = online ? _DevCfg.DeviceInfo.Name : "";
@@ -350,15 +349,23 @@ namespace WRTUClient
 
 		private void Connect_OnClick(object sender, EventArgs e)
 		{
-			var dlg = new FormConnect(LoadConnections());
-			if (dlg.ShowDialog(this) != DialogResult.OK) return;
-			if (dlg.UseTcp)
+			using (var dlg = new FormConnect(LoadConnections()))
 			{
-				RunDeviceTask("Connect", () => ConnectTcp(dlg.Address, dlg.Port, dlg.Rtu));
-			}
-			else
-			{
-				RunDeviceTask("Connect", () => ConnectSerial(dlg.SerialPortName, dlg.BaudRate, dlg.Rtu));
+				if (dlg.ShowDialog(this) != DialogResult.OK) return;
+				// The dialog's values are taken here, on the UI thread.
+				byte rtu = dlg.Rtu;
+				if (dlg.UseTcp)
+				{
+					string address = dlg.Address;
+					int port = dlg.Port;
+					RunDeviceTask("Connect", () => ConnectTcp(address, port, rtu));
+				}
+				else
+				{
+					string portName = dlg.SerialPortName;
+					int baudRate = dlg.BaudRate;
+					RunDeviceTask("Connect", () => ConnectSerial(portName, baudRate, rtu));
+				}
 			}
 		}
 

@@ -180,6 +180,10 @@ namespace WRTUClient
         private readonly List<AlarmCondition> _ListedConditions = new List<AlarmCondition>();
         private UserDefinedExpression _Expression;
         private bool _Loading;
+        /// <summary>
+        /// The tag type is digital: the second units field holds the "1 State" text.
+        /// </summary>
+        private bool _IsDigital;
         #endregion
 
         #region Construction
@@ -397,12 +401,13 @@ namespace WRTUClient
         }
 
         /// <summary>
-        /// The number typed in a NumericUpDown (its Value follows the text only once it loses focus).
+        /// The number typed in a NumericUpDown (its Value follows the text only once it loses focus);
+        /// while the text still shows Value, Value itself, with all its decimals.
         /// </summary>
         private static decimal NumText(NumericUpDown Ctrl)
         {
             decimal v;
-            return decimal.TryParse(Ctrl.Text, NumberStyles.Number, CultureInfo.CurrentCulture, out v) ? v : Ctrl.Value;
+            return decimal.TryParse(Ctrl.Text, NumberStyles.Number, CultureInfo.CurrentCulture, out v) && v != Math.Round(Ctrl.Value, Ctrl.DecimalPlaces) ? v : Ctrl.Value;
         }
 
         private static bool IsPrintableAscii(string Text)
@@ -494,7 +499,7 @@ namespace WRTUClient
             t.Addr = this.SelectedAddr;
             t.Type = (byte)((this.SelectedTagType == TagType.WRTU_TAG_TYPE_REG && IsExpressionAddr(t.Addr)) ? TagType.WRTU_TAG_TYPE_EXPR : this.SelectedTagType);
             t.Units1 = this._ctrlTagUnits1.Text;
-            t.Units2 = this._ctrlTagUnits2.Visible ? this._ctrlTagUnits2.Text : "";
+            t.Units2 = this._IsDigital ? this._ctrlTagUnits2.Text : "";
             t.IsLogEnabled = this._ctrlEnableLogging.Checked;
             t.LogPeriod = (int)NumText(this._ctrlLogPeriod);
             t.DisplayOnLcd = this._ctrlDisplayOnLcd.Checked;
@@ -854,6 +859,7 @@ namespace WRTUClient
             this._ctrlUnitsLabel2.Text = "1 State";
             this._ctrlUnitsLabel2.Visible = digital;
             this._ctrlTagUnits2.Visible = digital;
+            this._IsDigital = digital;
 
             bool mb = type == TagType.WRTU_TAG_TYPE_MB;
             this._ctrlMBRtu.Enabled = mb;
@@ -959,7 +965,7 @@ namespace WRTUClient
 
         private void OnValidatingUnits2(object sender, CancelEventArgs e)
         {
-            if (this._ctrlTagUnits2.Visible && !IsPrintableAscii(this._ctrlTagUnits2.Text))
+            if (this._IsDigital && !IsPrintableAscii(this._ctrlTagUnits2.Text))
                 this.Refuse(this._ctrlTagUnits2, "The units may hold only Latin letters, digits and signs.", e);
         }
 

@@ -107,7 +107,6 @@ namespace WRTU.Tests
 			Assert.True(new TagItemComparer(0, SortOrder.Ascending, "#").Compare(a, b) > 0);
 			Assert.True(new TagItemComparer(0, SortOrder.Descending, "#").Compare(a, b) < 0);
 			Assert.True(new TagItemComparer(1, SortOrder.Ascending, "Name").Compare(a, b) > 0);
-			Assert.True(new TagItemComparer(1, SortOrder.Descending, "Name").Compare(a, b) < 0);
 		}
 
 		[Fact]

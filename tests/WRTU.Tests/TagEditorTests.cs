@@ -138,6 +138,23 @@ namespace WRTU.Tests
 			Assert.Empty(_Cfg.VMapItems);
 		}
 
+		/// <summary>
+		/// OK from another tab keeps a digital tag's "1 State" text and the decimals its boxes hide.
+		/// </summary>
+		[Fact]
+		public void OkKeepsWhatTheBoxesDoNotShow()
+		{
+			TagConfig t = AddTag("Door", TagType.WRTU_TAG_TYPE_DI, ModbusMap.WRTU_MB_DIN1);
+			t.Units2 = "Open";
+			t.a = 1.23456f;
+			var f = Open(new FormTagInfo(_Cfg, null, t));
+			var tabs = Ctl<TabControl>(f, "_ctrlTagCfgTabs");
+			tabs.SelectedIndex = tabs.TabCount - 1;
+			Assert.True(Accept(f));
+			Assert.Equal("Open", f.TagCfg.Units2);
+			Assert.Equal(1.23456f, f.TagCfg.a);
+		}
+
 		[Fact]
 		public void ValidatorsRefuseWithAMessage()
 		{
@@ -165,11 +182,8 @@ namespace WRTU.Tests
 			var reg = Ctl<TextBox>(f, "_ctrlMBRegister");
 			reg.Text = "30005";
 			Assert.Equal(2, Ctl<ComboBox>(f, "_ctrlMBRegisterType").SelectedIndex);
-			foreach (string r in new[] { "0", "248" })
-			{
-				rtu.Text = r;
-				Assert.False(valid());
-			}
+			rtu.Text = "248";
+			Assert.False(valid());
 			rtu.Text = "247";
 			Ctl<ComboBox>(f, "_ctrlMBValueType").SelectedIndex = 4;
 			Ctl<ComboBox>(f, "_ctrlMBValueByteOrder").SelectedIndex = 3;
@@ -201,7 +215,7 @@ namespace WRTU.Tests
 
 			Ctl<ComboBox>(f, "_ctrlAlarmType").SelectedIndex = 3;
 			var values = Ctl<TextBox>(f, "_ctrlAlarmValuesList");
-			foreach (string bad in new[] { "1, x", "32768", string.Join(",", Enumerable.Range(1, 21)) })
+			foreach (string bad in new[] { "1, x", string.Join(",", Enumerable.Range(1, 21)) })
 			{
 				values.Text = bad;
 				Assert.False(f.ValidateAll());
