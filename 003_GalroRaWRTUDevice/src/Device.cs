@@ -14,7 +14,7 @@ namespace GalroRa.WRTUDevice
 	/// one of Errors), then the command's data:
 	/// - a read of a setting or an item: the record as its class's ToArray writes it;
 	/// - an id list: a 16-bit count, then the ids (4 bytes for expression addresses, else 2);
-	/// - ReadLoggerState: one byte, LoggerState; ReadDateTime: as WriteDateTime sends it;
+	/// - ReadLoggerState: one byte, LoggerState;
 	/// - GetLogInfo: the number of records in the log (32-bit);
 	/// - ReadLogRecords: a count byte, then that many LogRecords; 0 when no more are left;
 	/// - ReadTagValue2: TagValueInfo; writes, clears and InitLogReading2: nothing.
@@ -27,7 +27,7 @@ namespace GalroRa.WRTUDevice
 		/// <summary>
 		/// ModbusMap gives holding registers as 4xxxx; on the wire 40001 is register 0.
 		/// </summary>
-		private const int HoldingRegistersBase = 40001;
+		internal const int HoldingRegistersBase = 40001;
 
 		public IModbusClient Client { get; private set; }
 		public HardwareId HardwareType { get; private set; }
@@ -74,16 +74,6 @@ namespace GalroRa.WRTUDevice
 		public void WriteDateTime(DateTime Time)
 		{
 			this.Execute(Protocol.BuildWriteDateTimeCmd(Time.ToUniversalTime()));
-		}
-
-		/// <summary>
-		/// The device clock (UTC).
-		/// </summary>
-		public DateTime ReadDateTime()
-		{
-			byte[] r = this.Execute(Protocol.BuildReadDateTimeCmd());
-			int i = ReplyHeaderLength + 1;
-			return new DateTime((r[i] << 8) | r[i + 1], r[i + 2], r[i + 3], r[i + 4], r[i + 5], r[i + 6], DateTimeKind.Utc);
 		}
 
 		public DeviceConfiguration ReadConfiguration()

@@ -88,16 +88,14 @@ namespace GalroRa.WRTUDevice
         }
 
         /// <summary>
-        /// The header always claims version 3, but the body follows firmwareVersion: up to 285 it
-        /// uses fixed-width fields, and from 291 it appends the subject. Parse decides by the
-        /// version byte instead, so the two only agree where the firmware range fits the claimed
-        /// version.
+        /// The body follows firmwareVersion: up to 285 it uses fixed-width fields, and from 291 it
+        /// appends the subject. The version byte names that layout, which Parse reads by.
         /// </summary>
         public byte[] ToArray(int firmwareVersion)
         {
             List<byte> SmtpRaw = new List<byte>
             {
-                3,
+                (byte)(firmwareVersion <= 285 ? 1 : firmwareVersion < 291 ? 2 : 3),
                 (byte)((Port >> 8) & 0x00FF),
                 (byte)(Port & 0x00FF),
             };

@@ -13,7 +13,6 @@ namespace WRTUDeviceStub
 {
 	public partial class DeviceStub
 	{
-		public const int HoldingRegistersBase = 40001;
 
 		/// <summary>
 		/// The device's settings; its lists stay unused, the items are kept below by id.
@@ -31,14 +30,14 @@ namespace WRTUDeviceStub
 		/// </summary>
 		public HardwareId HardwareType
 		{
-			get { return (HardwareId)Registers[ModbusMap.WRTU_MB_HW_TYPE_REG - HoldingRegistersBase]; }
-			set { Registers[ModbusMap.WRTU_MB_HW_TYPE_REG - HoldingRegistersBase] = (ushort)value; }
+			get { return (HardwareId)Registers[ModbusMap.WRTU_MB_HW_TYPE_REG - Device.HoldingRegistersBase]; }
+			set { Registers[ModbusMap.WRTU_MB_HW_TYPE_REG - Device.HoldingRegistersBase] = (ushort)value; }
 		}
 
 		public int FirmwareVersion
 		{
-			get { return Registers[ModbusMap.WRTU_MB_FIRMWARE_VER - HoldingRegistersBase]; }
-			set { Registers[ModbusMap.WRTU_MB_FIRMWARE_VER - HoldingRegistersBase] = (ushort)value; }
+			get { return Registers[ModbusMap.WRTU_MB_FIRMWARE_VER - Device.HoldingRegistersBase]; }
+			set { Registers[ModbusMap.WRTU_MB_FIRMWARE_VER - Device.HoldingRegistersBase] = (ushort)value; }
 		}
 
 		private bool IsWrtuL
@@ -193,11 +192,6 @@ namespace WRTUDeviceStub
 				case WRTUCommands.ClearTags: ClearTags(); return none;
 				case WRTUCommands.ReadTagValue2: return Sample(Get(_Tags, Id32(D), Errors.E_MISSING), Now).ToArray();
 
-				case WRTUCommands.ReadDateTime:
-				{
-					DateTime now = Now;
-					return new byte[] { 1, (byte)(now.Year >> 8), (byte)now.Year, (byte)now.Month, (byte)now.Day, (byte)now.Hour, (byte)now.Minute, (byte)now.Second };
-				}
 				case WRTUCommands.WriteDateTime:
 					SetClock(new DateTime((D[2] << 8) | D[3], D[4], D[5], D[6], D[7], D[8], DateTimeKind.Utc));
 					return none;

@@ -100,7 +100,6 @@ namespace WRTU.Tests
 
 			List<LogRecord> records = _Device.ReadLoggedData(new ReadLoggedDataOptions(), (n, last) => progressCount = n, () => false);
 
-			Assert.InRange((_Device.ReadDateTime() - Clock).TotalSeconds, 0, 5);
 			Assert.Equal(_Device.ReadLoggedRecordsCount(), records.Count);
 			Assert.Equal(records.Count, progressCount);
 			Assert.Equal(Enumerable.Range(1, records.Count).Select(i => (uint)i), records.Select(r => r.RecordId));

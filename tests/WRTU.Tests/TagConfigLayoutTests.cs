@@ -38,5 +38,20 @@ namespace WRTU.Tests
             Assert.Equal(revision >= 6 ? 0x0102 : 0, back.BitMapAlarms);
             Assert.Equal(revision >= 8 ? '4' : '0', back.SDI12_DeviceAddress);
         }
+
+        /// <summary>
+        /// SMTP settings written for a firmware read back whole: the fixed-width layout of older
+        /// firmware and the length-prefixed one of newer firmware.
+        /// </summary>
+        [Theory]
+        [InlineData(262)]
+        [InlineData(300)]
+        public void SmtpSettingsReadBackAsWritten(int firmware)
+        {
+            var smtp = new SmtpConfig { Address = "mail.example", Port = 587, Login = "user", Password = "secret" };
+            var back = new SmtpConfig { Address = "", Login = "", Password = "" };
+            back.Parse(smtp.ToArray(firmware), 0, firmware);
+            Assert.Equal(new object[] { "mail.example", 587, "user", "secret" }, new object[] { back.Address, back.Port, back.Login, back.Password });
+        }
     }
 }
