@@ -13,7 +13,6 @@ namespace WRTUDeviceStub
 {
 	public partial class DeviceStub
 	{
-
 		/// <summary>
 		/// The device's settings; its lists stay unused, the items are kept below by id.
 		/// </summary>
