@@ -13,7 +13,6 @@ using Xunit;
 
 namespace WRTU.Tests
 {
-	[Collection("Main window")]
 	public class ClientTests : IClassFixture<StubFixture>
 	{
 		private readonly StubFixture _Fx;

@@ -12,10 +12,6 @@ using Xunit;
 
 namespace WRTU.Tests
 {
-	/// <summary>
-	/// In the main window's collection: its connections file is static.
-	/// </summary>
-	[Collection("Main window")]
 	public class ExportTests
 	{
 		private static string TempFile(string Extension)
