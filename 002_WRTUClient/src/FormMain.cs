@@ -75,7 +75,8 @@ namespace WRTUClient
 		/// </summary>
 		internal void ConnectSerial(string PortName, int BaudRate, byte Rtu)
 		{
-			var port = new SerialPort(PortName, BaudRate);
+			// The TCP client's default timeouts: a device that does not answer ends in a TimeoutException.
+			var port = new SerialPort(PortName, BaudRate) { ReadTimeout = 15000, WriteTimeout = 15000 };
 			port.Open();
 			Connect(new ModbusRtuClient(port, Rtu));
 		}

@@ -206,26 +206,6 @@ namespace GalroRa.WRTUDevice
 
 		#region Replies
 
-		internal static byte[] BuildReply(byte Command, int ErrorCode, byte[] Data)
-		{
-			var list = new List<byte> { Command, (byte)(ErrorCode >> 8), (byte)ErrorCode };
-			list.AddRange(Data);
-			return list.ToArray();
-		}
-
-		internal static byte[] BuildIdList(ICollection<int> Ids, int IdSize)
-		{
-			var list = new List<byte> { (byte)(Ids.Count >> 8), (byte)Ids.Count };
-			foreach (int id in Ids)
-			{
-				for (int s = IdSize - 1; s >= 0; s--)
-				{
-					list.Add((byte)(id >> (8 * s)));
-				}
-			}
-			return list.ToArray();
-		}
-
 		internal static List<int> ParseIdList(byte[] RawData, int Offset, int IdSize)
 		{
 			int count = (RawData[Offset] << 8) | RawData[Offset + 1];

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 
 namespace GalroRa.WRTUDevice
 {
@@ -43,34 +42,9 @@ namespace GalroRa.WRTUDevice
 			EventData = (uint)GetInt32(RawData, i);
 		}
 
-		public byte[] ToArray()
-		{
-			var list = new List<byte>();
-			AddInt32(list, (int)RecordId);
-			list.AddRange(new byte[] { (byte)(Time.Year - 2000), (byte)Time.Month, (byte)Time.Day, (byte)Time.Hour, (byte)Time.Minute, (byte)Time.Second });
-			list.Add((byte)Type);
-			list.Add((byte)(TagId >> 8));
-			list.Add((byte)TagId);
-			AddInt32(list, RawValue);
-			list.AddRange(BitConverter.GetBytes(CalcValue));
-			list.Add((byte)Alarm);
-			list.Add((byte)EventType);
-			list.Add(EventId);
-			AddInt32(list, (int)EventData);
-			return list.ToArray();
-		}
-
 		private static int GetInt32(byte[] RawData, int Offset)
 		{
 			return (RawData[Offset] << 24) | (RawData[Offset + 1] << 16) | (RawData[Offset + 2] << 8) | RawData[Offset + 3];
-		}
-
-		private static void AddInt32(List<byte> List, int Value)
-		{
-			List.Add((byte)(Value >> 24));
-			List.Add((byte)(Value >> 16));
-			List.Add((byte)(Value >> 8));
-			List.Add((byte)Value);
 		}
 	}
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 
 namespace GalroRa.WRTUDevice
 {
@@ -29,15 +28,6 @@ namespace GalroRa.WRTUDevice
             RawValueAsInt = (int)RawValueAsUInt;
             RawValueAsFloat = BitConverter.ToSingle(RawData, i + 9);
             CalcValueAsFloat = BitConverter.ToSingle(RawData, i + 13);
-        }
-
-        public byte[] ToArray()
-        {
-            var list = new List<byte> { (byte)(Id >> 24), (byte)(Id >> 16), (byte)(Id >> 8), (byte)Id, (byte)State,
-                (byte)(RawValueAsUInt >> 24), (byte)(RawValueAsUInt >> 16), (byte)(RawValueAsUInt >> 8), (byte)RawValueAsUInt };
-            list.AddRange(BitConverter.GetBytes(RawValueAsFloat));
-            list.AddRange(BitConverter.GetBytes(CalcValueAsFloat));
-            return list.ToArray();
         }
     }
 }

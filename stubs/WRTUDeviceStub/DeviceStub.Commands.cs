@@ -62,7 +62,7 @@ namespace WRTUDeviceStub
 				error = e.ErrorCode;
 				data = new byte[0];
 			}
-			return Device.BuildReply(Data[0], error, data);
+			return Replies.BuildReply(Data[0], error, data);
 		}
 
 		private byte[] Run(WRTUCommands Command, byte[] D)
@@ -107,7 +107,7 @@ namespace WRTUDeviceStub
 				case WRTUCommands.ReadDOExpressionList: return _Cfg.DOControlByTag.ToArray(fw);
 				case WRTUCommands.WriteDOExpressionList: _Cfg.DOControlByTag.Parse(D, 1, fw); return none;
 
-				case WRTUCommands.ReadContacts: return Device.BuildIdList(_Contacts.Keys, 2);
+				case WRTUCommands.ReadContacts: return Replies.BuildIdList(_Contacts.Keys, 2);
 				case WRTUCommands.ReadContactInfo: return Get(_Contacts, Id16(D), Errors.E_CFG_INVALID_CONTACTS_ID).ToArray();
 				case WRTUCommands.WriteContactInfo:
 				{
@@ -120,7 +120,7 @@ namespace WRTUDeviceStub
 				case WRTUCommands.DeleteContact: Remove(_Contacts, Id16(D), Errors.E_CFG_INVALID_CONTACTS_ID); return none;
 				case WRTUCommands.ClearContacts: _Contacts.Clear(); return none;
 
-				case WRTUCommands.ReadMessages: return Device.BuildIdList(_Messages.Keys, 2);
+				case WRTUCommands.ReadMessages: return Replies.BuildIdList(_Messages.Keys, 2);
 				case WRTUCommands.ReadMessageInfo: return Get(_Messages, Id16(D), Errors.E_CFG_INVALID_MESSAGE_ID).ToArray();
 				case WRTUCommands.WriteMessageInfo:
 				{
@@ -133,7 +133,7 @@ namespace WRTUDeviceStub
 				case WRTUCommands.DeleteMessage: Remove(_Messages, Id16(D), Errors.E_CFG_INVALID_MESSAGE_ID); return none;
 				case WRTUCommands.ClearMessages: _Messages.Clear(); return none;
 
-				case WRTUCommands.ReadVMapList: return Device.BuildIdList(_VMap.Keys, 2);
+				case WRTUCommands.ReadVMapList: return Replies.BuildIdList(_VMap.Keys, 2);
 				case WRTUCommands.ReadVMapItem: return Get(_VMap, Id16(D), Errors.E_CFG_NO_VMAP_ITEM).ToArray(fw);
 				case WRTUCommands.WriteVMapItem:
 				{
@@ -145,7 +145,7 @@ namespace WRTUDeviceStub
 				case WRTUCommands.DeleteVMapItem: Remove(_VMap, Id16(D), Errors.E_CFG_NO_VMAP_ITEM); return none;
 				case WRTUCommands.ClearVMap: _VMap.Clear(); return none;
 
-				case WRTUCommands.ReadBitMapList: return Device.BuildIdList(_BitMap.Keys, 2);
+				case WRTUCommands.ReadBitMapList: return Replies.BuildIdList(_BitMap.Keys, 2);
 				case WRTUCommands.ReadBitMapItem: return Get(_BitMap, Id16(D), Errors.E_CFG_NO_BMAP_ITEM).ToArray();
 				case WRTUCommands.WriteBitMapItem:
 				{
@@ -163,7 +163,7 @@ namespace WRTUDeviceStub
 					return none;
 				case WRTUCommands.DeleteAllBitMapItems: _BitMap.Clear(); return none;
 
-				case WRTUCommands.ReadExpressionList: return Device.BuildIdList(_Expressions.Keys, 4);
+				case WRTUCommands.ReadExpressionList: return Replies.BuildIdList(_Expressions.Keys, 4);
 				case WRTUCommands.ReadExpressionItem: return Get(_Expressions, Id32(D), Errors.E_CFG_NO_UEXPR_ITEM).ToArray();
 				case WRTUCommands.WriteExpressionItem:
 				{
@@ -175,7 +175,7 @@ namespace WRTUDeviceStub
 				case WRTUCommands.DeleteExpressionItem: Remove(_Expressions, Id32(D), Errors.E_CFG_NO_UEXPR_ITEM); return none;
 				case WRTUCommands.DeleteAllExpressionItems: _Expressions.Clear(); return none;
 
-				case WRTUCommands.ReadTagsV2: return Device.BuildIdList(_Tags.Keys, 2);
+				case WRTUCommands.ReadTagsV2: return Replies.BuildIdList(_Tags.Keys, 2);
 				case WRTUCommands.ReadTagCfg: return Get(_Tags, Id16(D), Errors.E_MISSING).ToArray(hw, fw);
 				case WRTUCommands.WriteTagCfg:
 				{

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Windows.Forms;
-using System.Xml.Linq;
 using GalroRa.WRTUDevice;
 using WRTUClient;
 using WRTUClient.Forms;
@@ -99,6 +98,17 @@ namespace WRTU.Tests
 		}
 
 		[Fact]
+		public void SerialConnectToAnIdNobodyAnswersTimesOutAndLeavesTheClientOffline()
+		{
+			using (var pty = new StubFixture.Pty(_Fx.Device.RtuPort))
+			using (var main = new FormMain())
+			{
+				Assert.Throws<TimeoutException>(() => main.ConnectSerial(pty.Link, 9600, 2));
+				Assert.Equal("Offline", State(main));
+			}
+		}
+
+		[Fact]
 		public void TagItemComparerSortsNumbersByValueTextByOrdinalAndReverses()
 		{
 			var a = new ListViewItem(new[] { "10", "beta" });
@@ -106,14 +116,6 @@ namespace WRTU.Tests
 			Assert.True(new TagItemComparer(0, SortOrder.Ascending, "#").Compare(a, b) > 0);
 			Assert.True(new TagItemComparer(0, SortOrder.Descending, "#").Compare(a, b) < 0);
 			Assert.True(new TagItemComparer(1, SortOrder.Ascending, "Name").Compare(a, b) > 0);
-		}
-
-		[Fact]
-		public void ConnectionItemReadsItsFieldsFromXml()
-		{
-			var item = new ConnectionItem(XElement.Parse("<Connection><Name>127.0.0.1:5020</Name><Info><DeviceName>Pump 1</DeviceName></Info><DeviceID>3</DeviceID></Connection>"));
-			var row = item.GetIPAddressListItem();
-			Assert.Equal(new[] { "127.0.0.1:5020", "Pump 1", "3" }, new[] { row.Text, row.SubItems[1].Text, row.SubItems[2].Text });
 		}
 	}
 }

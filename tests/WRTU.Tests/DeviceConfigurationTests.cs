@@ -108,7 +108,8 @@ namespace WRTU.Tests
             for (int i = 0; i < Limits.WRTU_CONTACTS_COUNT; i++)
                 cfg.AddContact(new ContactInfo { FirstName = "c" + i, LastName = "" });
 
-            Assert.ThrowsAny<System.Exception>(() => cfg.AddContact(new ContactInfo { FirstName = "over", LastName = "" }));
+            var ex = Assert.Throws<System.Exception>(() => cfg.AddContact(new ContactInfo { FirstName = "over", LastName = "" }));
+            Assert.Equal("No more space for new contacts.", ex.Message);
             Assert.Equal(Limits.WRTU_CONTACTS_COUNT, cfg.Contacts.Count);
         }
 

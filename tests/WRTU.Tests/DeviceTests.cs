@@ -152,7 +152,6 @@ namespace WRTU.Tests
 			Assert.Equal(new object[] { 258u, new DateTime(2024, 3, 5, 14, 30, 9), RecordTypes.Alarm, 7, -2, 1f, AlarmCondition.WRTU_ALARM_HI, EventType.Alarm, Events.WRTU_EVENT_FIRMWARE_REV, 350u },
 				new object[] { r.RecordId, r.Time, r.Type, r.TagId, r.RawValue, r.CalcValue, r.Alarm, r.EventType, r.EventId, r.EventData });
 			Assert.Equal(DateTimeKind.Utc, r.Time.Kind);
-			Assert.Equal(raw, r.ToArray());
 
 			var v = new TagValueInfo();
 			v.Parse(new byte[] { 9, 0, 0, 1, 0x2C, 2, 0, 0, 0xFA, 0, 0, 0, 0x7A, 0x44, 0, 0, 0x20, 0x41 }, 1);

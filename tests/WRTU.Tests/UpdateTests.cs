@@ -78,7 +78,7 @@ namespace WRTU.Tests
 		}
 
 		[Fact]
-		public void ChecksFindsTheNewerVersionAndDownloadsTheSetup()
+		public void ChecksFindsTheNewerVersionDownloadsAndStartsTheSetup()
 		{
 			using (new Server())
 			{
@@ -92,6 +92,12 @@ namespace WRTU.Tests
 				Assert.False(package.IsFailed, package.Excetion?.ToString());
 				Assert.Equal(updater.SetupFileLocalPath, package.PathToFile);
 				Assert.Equal(File.ReadAllBytes(SetupFile), File.ReadAllBytes(package.PathToFile));
+
+				string trace = Path.ChangeExtension(package.PathToFile, ".log");
+				File.Delete(trace);
+				updater.BeginUpdateSetup();
+				for (int i = 0; i < 100 && !File.Exists(trace); i++) Thread.Sleep(100);
+				Assert.True(File.Exists(trace), "the setup did not start");
 			}
 		}
 
