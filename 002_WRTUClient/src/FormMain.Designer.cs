@@ -36,6 +36,13 @@ namespace WRTUClient
 			this._btnDisconnect = new System.Windows.Forms.ToolStripButton();
 			this._btnReadConfig = new System.Windows.Forms.ToolStripButton();
 			this._btnWriteConfig = new System.Windows.Forms.ToolStripButton();
+			this._btnTagAdd = new System.Windows.Forms.ToolStripButton();
+			this._btnTagEdit = new System.Windows.Forms.ToolStripButton();
+			this._btnTagDuplicate = new System.Windows.Forms.ToolStripButton();
+			this._btnTagDelete = new System.Windows.Forms.ToolStripButton();
+			this._btnTagDeleteAll = new System.Windows.Forms.ToolStripButton();
+			this._btnDownloadData = new System.Windows.Forms.ToolStripButton();
+			this._btnExportData = new System.Windows.Forms.ToolStripButton();
 			this._ctrlTagList = new System.Windows.Forms.ListView();
 			this._colNumber = new System.Windows.Forms.ColumnHeader();
 			this._colName = new System.Windows.Forms.ColumnHeader();
@@ -49,6 +56,7 @@ namespace WRTUClient
 			this._ctrlHardwareType = new System.Windows.Forms.ToolStripStatusLabel();
 			this._ctrlFirmwareVersion = new System.Windows.Forms.ToolStripStatusLabel();
 			this._ctrlLoggerState = new System.Windows.Forms.ToolStripStatusLabel();
+			this._ctrlLoggedRecords = new System.Windows.Forms.ToolStripStatusLabel();
 			this._ctrlProgressText = new System.Windows.Forms.ToolStripStatusLabel();
 			this._ctrlProgressBar = new System.Windows.Forms.ToolStripProgressBar();
 			this._ctrlMenu = new System.Windows.Forms.MenuStrip();
@@ -67,7 +75,14 @@ namespace WRTUClient
 			this._btnConnect,
 			this._btnDisconnect,
 			this._btnReadConfig,
-			this._btnWriteConfig});
+			this._btnWriteConfig,
+			this._btnTagAdd,
+			this._btnTagEdit,
+			this._btnTagDuplicate,
+			this._btnTagDelete,
+			this._btnTagDeleteAll,
+			this._btnDownloadData,
+			this._btnExportData});
 			this._ctrlToolBar.Location = new System.Drawing.Point(0, 0);
 			this._ctrlToolBar.Name = "_ctrlToolBar";
 			this._ctrlToolBar.Size = new System.Drawing.Size(1000, 25);
@@ -115,6 +130,54 @@ namespace WRTUClient
 			this._btnWriteConfig.ToolTipText = "Write the configuration to the device";
 			this._btnWriteConfig.Click += new System.EventHandler(this.WriteConfig_OnClick);
 			// 
+			// _btnTagAdd
+			// 
+			this._btnTagAdd.Image = global::WRTUClient.Properties.Resources.Tag_Add;
+			this._btnTagAdd.Name = "_btnTagAdd";
+			this._btnTagAdd.Text = "Add Tag";
+			this._btnTagAdd.Click += new System.EventHandler(this.TagAdd_OnClick);
+			// 
+			// _btnTagEdit
+			// 
+			this._btnTagEdit.Image = global::WRTUClient.Properties.Resources.Tag_Edit;
+			this._btnTagEdit.Name = "_btnTagEdit";
+			this._btnTagEdit.Text = "Edit Tag";
+			this._btnTagEdit.Click += new System.EventHandler(this.TagEdit_OnClick);
+			// 
+			// _btnTagDuplicate
+			// 
+			this._btnTagDuplicate.Name = "_btnTagDuplicate";
+			this._btnTagDuplicate.Text = "Duplicate Tag";
+			this._btnTagDuplicate.Click += new System.EventHandler(this.TagDuplicate_OnClick);
+			// 
+			// _btnTagDelete
+			// 
+			this._btnTagDelete.Image = global::WRTUClient.Properties.Resources.Tag_Delete;
+			this._btnTagDelete.Name = "_btnTagDelete";
+			this._btnTagDelete.Text = "Delete Tag";
+			this._btnTagDelete.Click += new System.EventHandler(this.TagDelete_OnClick);
+			// 
+			// _btnTagDeleteAll
+			// 
+			this._btnTagDeleteAll.Image = global::WRTUClient.Properties.Resources.Tag_Delete_All;
+			this._btnTagDeleteAll.Name = "_btnTagDeleteAll";
+			this._btnTagDeleteAll.Text = "Delete All Tags";
+			this._btnTagDeleteAll.Click += new System.EventHandler(this.TagDeleteAll_OnClick);
+			// 
+			// _btnDownloadData
+			// 
+			this._btnDownloadData.Image = global::WRTUClient.Properties.Resources.Download_Data;
+			this._btnDownloadData.Name = "_btnDownloadData";
+			this._btnDownloadData.Text = "Download Data";
+			this._btnDownloadData.Click += new System.EventHandler(this.DownloadData_OnClick);
+			// 
+			// _btnExportData
+			// 
+			this._btnExportData.Image = global::WRTUClient.Properties.Resources.Export_Data;
+			this._btnExportData.Name = "_btnExportData";
+			this._btnExportData.Text = "Export Data";
+			this._btnExportData.Click += new System.EventHandler(this.ExportData_OnClick);
+			// 
 			// _ctrlTagList
 			// 
 			this._ctrlTagList.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
@@ -135,6 +198,7 @@ namespace WRTUClient
 			this._ctrlTagList.UseCompatibleStateImageBehavior = false;
 			this._ctrlTagList.View = System.Windows.Forms.View.Details;
 			this._ctrlTagList.ColumnClick += new System.Windows.Forms.ColumnClickEventHandler(this.TagList_OnColumnClick);
+			this._ctrlTagList.DoubleClick += new System.EventHandler(this.TagEdit_OnClick);
 			// 
 			// _colNumber
 			// 
@@ -174,6 +238,7 @@ namespace WRTUClient
 			this._ctrlHardwareType,
 			this._ctrlFirmwareVersion,
 			this._ctrlLoggerState,
+			this._ctrlLoggedRecords,
 			this._ctrlProgressText,
 			this._ctrlProgressBar});
 			this._ctrlStatusBar.Location = new System.Drawing.Point(0, 539);
@@ -201,6 +266,10 @@ namespace WRTUClient
 			// _ctrlLoggerState
 			// 
 			this._ctrlLoggerState.Name = "_ctrlLoggerState";
+			// 
+			// _ctrlLoggedRecords
+			// 
+			this._ctrlLoggedRecords.Name = "_ctrlLoggedRecords";
 			// 
 			// _ctrlProgressText
 			// 
@@ -267,6 +336,13 @@ namespace WRTUClient
 		private System.Windows.Forms.ToolStripButton _btnDisconnect;
 		private System.Windows.Forms.ToolStripButton _btnReadConfig;
 		private System.Windows.Forms.ToolStripButton _btnWriteConfig;
+		private System.Windows.Forms.ToolStripButton _btnTagAdd;
+		private System.Windows.Forms.ToolStripButton _btnTagEdit;
+		private System.Windows.Forms.ToolStripButton _btnTagDuplicate;
+		private System.Windows.Forms.ToolStripButton _btnTagDelete;
+		private System.Windows.Forms.ToolStripButton _btnTagDeleteAll;
+		private System.Windows.Forms.ToolStripButton _btnDownloadData;
+		private System.Windows.Forms.ToolStripButton _btnExportData;
 		private System.Windows.Forms.ListView _ctrlTagList;
 		private System.Windows.Forms.ColumnHeader _colNumber;
 		private System.Windows.Forms.ColumnHeader _colName;
@@ -280,6 +356,7 @@ namespace WRTUClient
 		private System.Windows.Forms.ToolStripStatusLabel _ctrlHardwareType;
 		private System.Windows.Forms.ToolStripStatusLabel _ctrlFirmwareVersion;
 		private System.Windows.Forms.ToolStripStatusLabel _ctrlLoggerState;
+		private System.Windows.Forms.ToolStripStatusLabel _ctrlLoggedRecords;
 		private System.Windows.Forms.ToolStripStatusLabel _ctrlProgressText;
 		private System.Windows.Forms.ToolStripProgressBar _ctrlProgressBar;
 		private System.Windows.Forms.MenuStrip _ctrlMenu;

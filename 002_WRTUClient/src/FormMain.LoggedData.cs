@@ -8,7 +8,6 @@ using GalroRa.WRTUDevice;
 using GalroRa.WRTUDevice.Helpers;
 using WRTUClient.Forms;
 using WRTUClient.Helpers;
-using WRTUClient.Properties;
 
 namespace WRTUClient
 {
@@ -19,17 +18,8 @@ namespace WRTUClient
 		/// </summary>
 		private List<LogRecord> _LoggedRecords = new List<LogRecord>();
 		private ExportDataInfo _ExportDataInfo = new ExportDataInfo();
-		private ToolStripButton _btnExportData;
-		private ToolStripStatusLabel _ctrlLoggedRecords = new ToolStripStatusLabel();
 
 		#region Logged data
-		private void AddLoggedDataButtons()
-		{
-			AddToolButton("Download Data", Resources.Download_Data, DownloadData_OnClick, true);
-			_btnExportData = AddToolButton("Export Data", Resources.Export_Data, ExportData_OnClick, false);
-			_ctrlStatusBar.Items.Insert(_ctrlStatusBar.Items.IndexOf(_ctrlProgressText), _ctrlLoggedRecords);
-		}
-
 		/// <summary>
 		/// Reads all the device's logged records with their progress in Progress and keeps them for
 		/// export. Progress's Cancel throws TaskCancelException and keeps the records had before.

@@ -2,23 +2,12 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using GalroRa.WRTUDevice;
-using WRTUClient.Properties;
 
 namespace WRTUClient
 {
 	public partial class FormMain
 	{
 		#region Tags
-		private void AddTagButtons()
-		{
-			AddToolButton("Add Tag", Resources.Tag_Add, TagAdd_OnClick, false);
-			AddToolButton("Edit Tag", Resources.Tag_Edit, TagEdit_OnClick, false);
-			AddToolButton("Duplicate Tag", null, TagDuplicate_OnClick, false);
-			AddToolButton("Delete Tag", Resources.Tag_Delete, TagDelete_OnClick, false);
-			AddToolButton("Delete All Tags", Resources.Tag_Delete_All, TagDeleteAll_OnClick, false);
-			_ctrlTagList.DoubleClick += TagEdit_OnClick;
-		}
-
 		private TagConfig SelectedTag
 		{
 			get { return _ctrlTagList.SelectedItems.Count > 0 ? (TagConfig)_ctrlTagList.SelectedItems[0].Tag : null; }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing;
 using System.IO;
 using System.IO.Ports;
 using System.Linq;
@@ -31,7 +30,7 @@ namespace WRTUClient
 		private int _SortColumn = -1;
 		private SortOrder _SortOrder;
 		/// <summary>
-		/// Toolbar buttons that work only while connected, and the other added ones.
+		/// Toolbar buttons that work only while connected, and the tag and export ones, which work offline too.
 		/// </summary>
 		private List<ToolStripItem> _OnlineButtons = new List<ToolStripItem>();
 		private List<ToolStripItem> _OfflineButtons = new List<ToolStripItem>();
@@ -42,18 +41,9 @@ namespace WRTUClient
 			InitializeComponent();
 			_DevCfg = new DeviceConfiguration();
 			_State = ClientState.Offline;
-			_OnlineButtons.AddRange(new ToolStripItem[] { _btnDisconnect, _btnReadConfig, _btnWriteConfig });
-			AddTagButtons();
-			AddLoggedDataButtons();
+			_OnlineButtons.AddRange(new ToolStripItem[] { _btnDisconnect, _btnReadConfig, _btnWriteConfig, _btnDownloadData });
+			_OfflineButtons.AddRange(new ToolStripItem[] { _btnTagAdd, _btnTagEdit, _btnTagDuplicate, _btnTagDelete, _btnTagDeleteAll, _btnExportData });
 			UpdateControls();
-		}
-
-		private ToolStripButton AddToolButton(string Text, Image Image, EventHandler OnClick, bool OnlineOnly)
-		{
-			var button = new ToolStripButton(Text, Image, OnClick);
-			_ctrlToolBar.Items.Add(button);
-			(OnlineOnly ? _OnlineButtons : _OfflineButtons).Add(button);
-			return button;
 		}
 
 		#region Device operations
