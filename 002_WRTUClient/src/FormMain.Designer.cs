@@ -85,7 +85,7 @@ namespace WRTUClient
 			this._btnExportData});
 			this._ctrlToolBar.Location = new System.Drawing.Point(0, 0);
 			this._ctrlToolBar.Name = "_ctrlToolBar";
-			this._ctrlToolBar.Size = new System.Drawing.Size(1000, 25);
+			this._ctrlToolBar.Size = new System.Drawing.Size(1060, 25);
 			this._ctrlToolBar.TabIndex = 0;
 			// 
 			// _btnOpen
@@ -193,7 +193,7 @@ namespace WRTUClient
 			this._ctrlTagList.HideSelection = false;
 			this._ctrlTagList.Location = new System.Drawing.Point(0, 25);
 			this._ctrlTagList.Name = "_ctrlTagList";
-			this._ctrlTagList.Size = new System.Drawing.Size(1000, 514);
+			this._ctrlTagList.Size = new System.Drawing.Size(1060, 514);
 			this._ctrlTagList.TabIndex = 1;
 			this._ctrlTagList.UseCompatibleStateImageBehavior = false;
 			this._ctrlTagList.View = System.Windows.Forms.View.Details;
@@ -243,7 +243,7 @@ namespace WRTUClient
 			this._ctrlProgressBar});
 			this._ctrlStatusBar.Location = new System.Drawing.Point(0, 539);
 			this._ctrlStatusBar.Name = "_ctrlStatusBar";
-			this._ctrlStatusBar.Size = new System.Drawing.Size(1000, 22);
+			this._ctrlStatusBar.Size = new System.Drawing.Size(1060, 22);
 			this._ctrlStatusBar.TabIndex = 2;
 			// 
 			// _ctrlClientState
@@ -306,7 +306,7 @@ namespace WRTUClient
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-			this.ClientSize = new System.Drawing.Size(1000, 561);
+			this.ClientSize = new System.Drawing.Size(1060, 561);
 			this.Controls.Add(this._ctrlTagList);
 			this.Controls.Add(this._ctrlStatusBar);
 			this.Controls.Add(this._ctrlToolBar);
