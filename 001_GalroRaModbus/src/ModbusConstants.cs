@@ -34,6 +34,12 @@ namespace GalroRa.Modbus
 		/// </summary>
 		public const int MB_MAX_DATA_LEN = 2048;
 
+		/// <summary>
+		/// Registers that one read (0x03) or one write (0x10) may carry.
+		/// </summary>
+		public const int MB_MAX_READ_REGISTERS = 125;
+		public const int MB_MAX_WRITE_REGISTERS = 123;
+
 		public const byte MB_FUNC_READ_HOLDING_REGISTERS = 0x03;
 		public const byte MB_FUNC_WRITE_SINGLE_REGISTER = 0x06;
 		public const byte MB_FUNC_WRITE_MULTIPLE_REGISTERS = 0x10;

@@ -9,12 +9,6 @@ namespace GalroRa.Modbus
 	/// </summary>
 	public static class ModbusCore
 	{
-		/// <summary>
-		/// Registers that one read (0x03) or one write (0x10) may carry.
-		/// </summary>
-		private const int MaxReadCount = 125;
-		private const int MaxWriteCount = 123;
-
 		public static ModbusCmdData BuildReadRequestData(byte DeviceId, int RegAddr)
 		{
 			return BuildBatchReadRequestData(DeviceId, RegAddr, 1);
@@ -22,7 +16,7 @@ namespace GalroRa.Modbus
 
 		public static ModbusCmdData BuildBatchReadRequestData(byte DeviceId, int RegStartAddr, int Count)
 		{
-			CheckAddress(RegStartAddr, Count, MaxReadCount);
+			CheckAddress(RegStartAddr, Count, ModbusConstants.MB_MAX_READ_REGISTERS);
 
 			var CmdData = new ModbusCmdData();
 			CmdData.Id = ModbusConstants.MB_FUNC_READ_HOLDING_REGISTERS;
@@ -56,7 +50,7 @@ namespace GalroRa.Modbus
 			{
 				throw new ArgumentException("Values list is empty.");
 			}
-			CheckAddress(RegStartAddr, Values.Count, MaxWriteCount);
+			CheckAddress(RegStartAddr, Values.Count, ModbusConstants.MB_MAX_WRITE_REGISTERS);
 
 			var data = new List<byte> { DeviceId, ModbusConstants.MB_FUNC_WRITE_MULTIPLE_REGISTERS,
 				(byte)(RegStartAddr >> 8), (byte)RegStartAddr, (byte)(Values.Count >> 8), (byte)Values.Count, (byte)(Values.Count * 2) };
@@ -164,8 +158,7 @@ namespace GalroRa.Modbus
 
 		public static bool IsRtuException(byte[] Reply, byte FuncId)
 		{
-			int len = ModbusConstants.MB_RTU_EXCEPTION_REPLY_LEN;
-			return Reply[1] == (FuncId | 0x80) && Crc16(Reply, len - 2) == (Reply[len - 2] | (Reply[len - 1] << 8));
+			return Reply[1] == (FuncId | 0x80) && IsCrcValid(Reply, ModbusConstants.MB_RTU_EXCEPTION_REPLY_LEN);
 		}
 
 		/// <summary>
@@ -185,10 +178,18 @@ namespace GalroRa.Modbus
 			{
 				throw new InvalidOperationException("Incorrect data length in response.");
 			}
-			if (Crc16(Reply, Length - 2) != (Reply[Length - 2] | (Reply[Length - 1] << 8)))
+			if (!IsCrcValid(Reply, Length))
 			{
 				throw new InvalidOperationException("Incorrect CRC-16 in response.");
 			}
+		}
+
+		/// <summary>
+		/// Whether the last two of Length bytes are the CRC-16 of the others, low byte first.
+		/// </summary>
+		public static bool IsCrcValid(byte[] Frame, int Length)
+		{
+			return Crc16(Frame, Length - 2) == (Frame[Length - 2] | (Frame[Length - 1] << 8));
 		}
 
 		private static void CheckAddress(int RegStartAddr, int Count, int MaxCount)

@@ -55,7 +55,7 @@ namespace GalroRa.WRTUDevice
 			this.Client.Connect();
 			this.HardwareType = (HardwareId)this.Client.ReadRegister(ModbusMap.WRTU_MB_HW_TYPE_REG - HoldingRegistersBase);
 			this.FirmwareVersion = this.Client.ReadRegister(ModbusMap.WRTU_MB_FIRMWARE_VER - HoldingRegistersBase);
-			this.LoggerState = this.ReadLoggerState();
+			this.ReadLoggerState();
 		}
 
 		public void Disconnect()
@@ -84,7 +84,7 @@ namespace GalroRa.WRTUDevice
 
 			this.RunStep(ConfigOperation.ReadHardwareId, () => cfg.TargetDevice = hw);
 			this.RunStep(ConfigOperation.ReadFirmwareVersion, () => { });
-			this.RunStep(ConfigOperation.ReadDeviceInfo, () => cfg.DeviceInfo.Parse(this.Execute(Protocol.BuildReadCfgCmd()), ReplyHeaderLength, hw, fw));
+			this.RunStep(ConfigOperation.ReadDeviceInfo, () => cfg.DeviceInfo.Parse(this.Execute(Protocol.BuildReadCfgCmd()), ReplyHeaderLength));
 			this.RunStep(ConfigOperation.ReadDataPushingConfig, () => cfg.DataPushingCfg.Parse(this.Execute(Protocol.BuildReadDataPushingCfgCmd()), ReplyHeaderLength, hw, fw));
 			this.RunStep(ConfigOperation.ReadSmtpConfig, () => cfg.SmtpCfg.Parse(this.Execute(Protocol.BuildReadSmtpCfgCmd()), ReplyHeaderLength, fw));
 			this.RunStep(ConfigOperation.ReadFeatures, () => cfg.Features.Parse(this.Execute(Protocol.BuildReadFeaturesCmd()), ReplyHeaderLength));
@@ -107,8 +107,8 @@ namespace GalroRa.WRTUDevice
 				id => { var t = new TagConfig(); t.Parse(this.Execute(Protocol.BuildReadTagCfgCmd(id)), ReplyHeaderLength, hw, fw); return t; }));
 			this.RunStep(ConfigOperation.ReadLcdConfig, () => cfg.LcdCfg.Parse(this.Execute(Protocol.BuildReadLcdCfgCmd()), ReplyHeaderLength, fw));
 			this.RunStep(ConfigOperation.ReadApnConfig, () => cfg.ApnCfg.Parse(this.Execute(Protocol.BuildReadCellCfgCmd()), ReplyHeaderLength));
-			this.RunStep(ConfigOperation.ReadUart1Config, () => cfg.Uart1Cfg.Parse(this.Execute(Protocol.BuildReadUart1CfgCmd()), ReplyHeaderLength, hw, fw));
-			this.RunStep(ConfigOperation.ReadRS485Config, () => cfg.Rs485Cfg.Parse(this.Execute(Protocol.BuildReadRS485CfgCmd()), ReplyHeaderLength, hw, fw));
+			this.RunStep(ConfigOperation.ReadUart1Config, () => cfg.Uart1Cfg.Parse(this.Execute(Protocol.BuildReadUart1CfgCmd()), ReplyHeaderLength));
+			this.RunStep(ConfigOperation.ReadRS485Config, () => cfg.Rs485Cfg.Parse(this.Execute(Protocol.BuildReadRS485CfgCmd()), ReplyHeaderLength));
 			this.RunStep(ConfigOperation.ReadDOStateConfig, () => cfg.DOStateCfg.Parse(this.Execute(Protocol.BuildReadDOStateConfigCmd()), ReplyHeaderLength, fw));
 			this.RunStep(ConfigOperation.ReadDOControlByTag, () => cfg.DOControlByTag.Parse(this.Execute(Protocol.BuildReadDOControlByTagCmd()), ReplyHeaderLength, fw));
 			this.RunStep(ConfigOperation.ReadUserExpressionList, () => cfg.Expressions = this.ReadItems(ConfigOperation.ReadUserExpressionList, Protocol.BuildReadExpressionListCmd(), 4,
@@ -165,9 +165,7 @@ namespace GalroRa.WRTUDevice
 		/// </summary>
 		public int ReadLoggedRecordsCount()
 		{
-			byte[] r = this.Execute(Protocol.BuildGetLogInfoCmd());
-			int i = ReplyHeaderLength;
-			return (r[i] << 24) | (r[i + 1] << 16) | (r[i + 2] << 8) | r[i + 3];
+			return Utils.GetInt32(this.Execute(Protocol.BuildGetLogInfoCmd()), ReplyHeaderLength);
 		}
 
 		/// <summary>

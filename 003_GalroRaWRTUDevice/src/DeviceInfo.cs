@@ -32,10 +32,9 @@ namespace GalroRa.WRTUDevice
         /// (4 bytes), aligned-time flag, interpacket delay (2 bytes), wake-up period (4 bytes),
         /// bridge flag; numbers big-endian. It is the same for every hardware and firmware.
         /// </summary>
-        public void Parse(byte[] RawData, int Offset, HardwareId hwId, int firmwareVersion)
+        public void Parse(byte[] RawData, int Offset)
         {
-            int i = Offset;
-            byte Ver = RawData[i++];
+            int i = Offset + 1;
             Name = Utils.GetString(RawData, i, 24);
             i += 24;
             RtuNumber = RawData[i++];

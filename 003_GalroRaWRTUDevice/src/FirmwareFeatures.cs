@@ -1,6 +1,7 @@
 namespace GalroRa.WRTUDevice
 {
     using System;
+    using GalroRa.WRTUDevice.Helpers;
 
     /// <summary>
     /// The firmware's feature flag word.
@@ -25,8 +26,7 @@ namespace GalroRa.WRTUDevice
         /// </summary>
         public void Parse(byte[] RawData, int Offset)
         {
-            int i = Offset + 1;
-            FeatersFlags = ((ulong)RawData[i] << 24) | ((ulong)RawData[i + 1] << 16) | ((ulong)RawData[i + 2] << 8) | RawData[i + 3];
+            FeatersFlags = (uint)Utils.GetInt32(RawData, Offset + 1);
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using GalroRa.WRTUDevice.Helpers;
 
 namespace GalroRa.WRTUDevice
 {
@@ -25,26 +26,21 @@ namespace GalroRa.WRTUDevice
 		public void Parse(byte[] RawData, int Offset)
 		{
 			int i = Offset;
-			RecordId = (uint)GetInt32(RawData, i);
+			RecordId = (uint)Utils.GetInt32(RawData, i);
 			i += 4;
 			Time = new DateTime(2000 + RawData[i], RawData[i + 1], RawData[i + 2], RawData[i + 3], RawData[i + 4], RawData[i + 5], DateTimeKind.Utc);
 			i += 6;
 			Type = (RecordTypes)RawData[i++];
 			TagId = (RawData[i] << 8) | RawData[i + 1];
 			i += 2;
-			RawValue = GetInt32(RawData, i);
+			RawValue = Utils.GetInt32(RawData, i);
 			i += 4;
 			CalcValue = BitConverter.ToSingle(RawData, i);
 			i += 4;
 			Alarm = (AlarmCondition)RawData[i++];
 			EventType = (EventType)RawData[i++];
 			EventId = RawData[i++];
-			EventData = (uint)GetInt32(RawData, i);
-		}
-
-		private static int GetInt32(byte[] RawData, int Offset)
-		{
-			return (RawData[Offset] << 24) | (RawData[Offset + 1] << 16) | (RawData[Offset + 2] << 8) | RawData[Offset + 3];
+			EventData = (uint)Utils.GetInt32(RawData, i);
 		}
 	}
 }

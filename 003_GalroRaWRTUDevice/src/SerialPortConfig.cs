@@ -27,10 +27,9 @@ namespace GalroRa.WRTUDevice
         /// Layout: version byte, baud rate (4 bytes), data bits, parity, stop bits, read timeout
         /// in ms (2 bytes); numbers big-endian. It is the same for every hardware and firmware.
         /// </summary>
-        public void Parse(byte[] RawData, int Offset, HardwareId hwId, int firmwareVersion)
+        public void Parse(byte[] RawData, int Offset)
         {
-            int i = Offset;
-            byte Ver = RawData[i++];
+            int i = Offset + 1;
             Baudrate = (RawData[i++] << 24) | (RawData[i++] << 16) | (RawData[i++] << 8) | RawData[i++];
             DataBits = RawData[i++];
             Parity = RawData[i++];

@@ -1,4 +1,5 @@
 using System;
+using GalroRa.WRTUDevice.Helpers;
 
 namespace GalroRa.WRTUDevice
 {
@@ -22,9 +23,9 @@ namespace GalroRa.WRTUDevice
         public void Parse(byte[] RawData, int Offset)
         {
             int i = Offset;
-            Id = (RawData[i] << 24) | (RawData[i + 1] << 16) | (RawData[i + 2] << 8) | RawData[i + 3];
+            Id = Utils.GetInt32(RawData, i);
             State = RawData[i + 4];
-            RawValueAsUInt = (uint)((RawData[i + 5] << 24) | (RawData[i + 6] << 16) | (RawData[i + 7] << 8) | RawData[i + 8]);
+            RawValueAsUInt = (uint)Utils.GetInt32(RawData, i + 5);
             RawValueAsInt = (int)RawValueAsUInt;
             RawValueAsFloat = BitConverter.ToSingle(RawData, i + 9);
             CalcValueAsFloat = BitConverter.ToSingle(RawData, i + 13);

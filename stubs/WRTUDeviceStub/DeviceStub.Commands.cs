@@ -85,7 +85,7 @@ namespace WRTUDeviceStub
 					return none;
 
 				case WRTUCommands.ReadCfg: return _Cfg.DeviceInfo.ToArray(hw, fw);
-				case WRTUCommands.WriteCfg: _Cfg.DeviceInfo.Parse(D, 1, hw, fw); return none;
+				case WRTUCommands.WriteCfg: _Cfg.DeviceInfo.Parse(D, 1); return none;
 				case WRTUCommands.ReadSmtpCfg: return _Cfg.SmtpCfg.ToArray(fw);
 				case WRTUCommands.WriteSmtpCfg: _Cfg.SmtpCfg.Parse(D, 1, fw); return none;
 				case WRTUCommands.ReadDataPushingCfg:
@@ -99,9 +99,9 @@ namespace WRTUDeviceStub
 				case WRTUCommands.ReadCellCfg: return _Cfg.ApnCfg.ToArray();
 				case WRTUCommands.WriteCellCfg: _Cfg.ApnCfg.Parse(D, 1); return none;
 				case WRTUCommands.ReadUart1Cfg: return _Cfg.Uart1Cfg.ToArray(hw, fw);
-				case WRTUCommands.WriteUart1Cfg: _Cfg.Uart1Cfg.Parse(D, 1, hw, fw); return none;
+				case WRTUCommands.WriteUart1Cfg: _Cfg.Uart1Cfg.Parse(D, 1); return none;
 				case WRTUCommands.ReadUART2Cfg: return _Cfg.Rs485Cfg.ToArray(hw, fw);
-				case WRTUCommands.WriteUART2Cfg: _Cfg.Rs485Cfg.Parse(D, 1, hw, fw); return none;
+				case WRTUCommands.WriteUART2Cfg: _Cfg.Rs485Cfg.Parse(D, 1); return none;
 				case WRTUCommands.ReadTCPIPCfg: return _Cfg.DOStateCfg.ToArray(fw);
 				case WRTUCommands.WriteTCPIPCfg: _Cfg.DOStateCfg.Parse(D, 1, fw); return none;
 				case WRTUCommands.ReadDOExpressionList: return _Cfg.DOControlByTag.ToArray(fw);

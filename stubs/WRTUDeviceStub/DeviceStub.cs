@@ -103,10 +103,12 @@ namespace WRTUDeviceStub
 			try
 			{
 				var header = new byte[ModbusConstants.MB_TCP_HEADER_LEN];
+				var mbap = new ModbusTcpHeader();
 				while (Receive(s, header, header.Length))
 				{
-					int len = (header[4] << 8) | header[5];
-					if (header[2] != 0 || header[3] != 0 || len < 2 || len > ModbusConstants.MB_MAX_DATA_LEN + ModbusConstants.MB_CUSTOM_CMD_HEADER_LEN)
+					mbap.Parse(header);
+					int len = mbap.DataLength;
+					if (mbap.ProtoId != 0 || len < 2 || len > ModbusConstants.MB_MAX_DATA_LEN + ModbusConstants.MB_CUSTOM_CMD_HEADER_LEN)
 					{
 						break;
 					}
@@ -185,7 +187,7 @@ namespace WRTUDeviceStub
 							break;
 						}
 						byte[] frame = len > 0 ? buf.GetRange(0, len).ToArray() : null;
-						if (len < 0 || ModbusCore.Crc16(frame, len - 2) != (frame[len - 2] | (frame[len - 1] << 8)))
+						if (len < 0 || !ModbusCore.IsCrcValid(frame, len))
 						{
 							buf.RemoveAt(0);
 							continue;
@@ -266,7 +268,7 @@ namespace WRTUDeviceStub
 						case ModbusConstants.MB_FUNC_READ_HOLDING_REGISTERS:
 						{
 							int addr = Word(Frame, 2, Length, 6), count = Word(Frame, 4, Length, 6);
-							CheckRange(addr, count, 125);
+							CheckRange(addr, count, ModbusConstants.MB_MAX_READ_REGISTERS);
 							var reply = new byte[2 + count * 2];
 							reply[0] = func;
 							reply[1] = (byte)(count * 2);
@@ -291,7 +293,7 @@ namespace WRTUDeviceStub
 							{
 								throw new ModbusExceptionException("Bad byte count", ModbusExceptionCodes.ILLEGAL_VALUE);
 							}
-							CheckRange(addr, count, 123);
+							CheckRange(addr, count, ModbusConstants.MB_MAX_WRITE_REGISTERS);
 							for (int i = 0; i < count; i++)
 							{
 								Registers[addr + i] = (ushort)((Frame[7 + i * 2] << 8) | Frame[8 + i * 2]);

@@ -53,8 +53,10 @@ namespace WRTUDeviceStub
 		/// </summary>
 		internal static byte[] ToArray(this TagValueInfo Value)
 		{
-			var list = new List<byte> { (byte)(Value.Id >> 24), (byte)(Value.Id >> 16), (byte)(Value.Id >> 8), (byte)Value.Id, (byte)Value.State,
-				(byte)(Value.RawValueAsUInt >> 24), (byte)(Value.RawValueAsUInt >> 16), (byte)(Value.RawValueAsUInt >> 8), (byte)Value.RawValueAsUInt };
+			var list = new List<byte>();
+			AddInt32(list, Value.Id);
+			list.Add((byte)Value.State);
+			AddInt32(list, (int)Value.RawValueAsUInt);
 			list.AddRange(BitConverter.GetBytes(Value.RawValueAsFloat));
 			list.AddRange(BitConverter.GetBytes(Value.CalcValueAsFloat));
 			return list.ToArray();

@@ -8,6 +8,14 @@ namespace GalroRa.WRTUDevice.Helpers
     {
 
         /// <summary>
+        /// A 32-bit big-endian number at Offset.
+        /// </summary>
+        public static int GetInt32(byte[] RawData, int Offset)
+        {
+            return (RawData[Offset] << 24) | (RawData[Offset + 1] << 16) | (RawData[Offset + 2] << 8) | RawData[Offset + 3];
+        }
+
+        /// <summary>
         /// Decodes exactly MaxLen ASCII bytes and cuts the result at the first NUL. For example,
         /// "AB\0C" with MaxLen 4 gives "AB".
         /// </summary>
