@@ -11,7 +11,6 @@ using GalroRa.WRTUDevice;
 using GalroRa.WRTUDevice.Helpers;
 using WRTUClient.Forms;
 using WRTUClient.Helpers;
-using WRTUClient.Properties;
 
 namespace WRTUClient
 {
@@ -30,7 +29,7 @@ namespace WRTUClient
 		private int _SortColumn = -1;
 		private SortOrder _SortOrder;
 		/// <summary>
-		/// Toolbar buttons that work only while connected, and the tag and export ones, which work offline too.
+		/// Toolbar buttons that work only while connected, and those that work offline too.
 		/// </summary>
 		private List<ToolStripItem> _OnlineButtons = new List<ToolStripItem>();
 		private List<ToolStripItem> _OfflineButtons = new List<ToolStripItem>();
@@ -42,7 +41,7 @@ namespace WRTUClient
 			_DevCfg = new DeviceConfiguration();
 			_State = ClientState.Offline;
 			_OnlineButtons.AddRange(new ToolStripItem[] { _btnDisconnect, _btnReadConfig, _btnWriteConfig, _btnDownloadData });
-			_OfflineButtons.AddRange(new ToolStripItem[] { _btnTagAdd, _btnTagEdit, _btnTagDuplicate, _btnTagDelete, _btnTagDeleteAll, _btnExportData });
+			_OfflineButtons.AddRange(new ToolStripItem[] { _btnOpen, _btnSave, _btnTagAdd, _btnTagEdit, _btnTagDuplicate, _btnTagDelete, _btnTagDeleteAll });
 			UpdateControls();
 		}
 
@@ -265,7 +264,7 @@ namespace WRTUClient
 			{
 				var item = new ListViewItem(tag.Id.ToString()) { Tag = tag };
 				item.SubItems.Add(tag.Name);
-				item.SubItems.Add(TagConfig.GetTypeText(tag.Type));
+				item.SubItems.Add(tag.TypeText);
 				item.SubItems.Add(tag.Addr.ToString());
 				item.SubItems.Add(tag.LogPeriod.ToString());
 				item.SubItems.Add(tag.Units1);
@@ -277,8 +276,6 @@ namespace WRTUClient
 		private void UpdateControls()
 		{
 			bool online = _State == ClientState.Online;
-			_btnOpen.Enabled = !_IsBusy;
-			_btnSave.Enabled = !_IsBusy;
 			_btnConnect.Enabled = !_IsBusy && !online;
 			foreach (var button in _OnlineButtons)
 			{

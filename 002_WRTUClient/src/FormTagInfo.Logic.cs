@@ -180,10 +180,6 @@ namespace WRTUClient
         private readonly List<AlarmCondition> _ListedConditions = new List<AlarmCondition>();
         private UserDefinedExpression _Expression;
         private bool _Loading;
-        /// <summary>
-        /// The tag type is digital: the second units field holds the "1 State" text.
-        /// </summary>
-        private bool _IsDigital;
         #endregion
 
         #region Construction
@@ -196,17 +192,9 @@ namespace WRTUClient
         }
 
         /// <summary>
-        /// Edit the tag.
+        /// Edit the tag itself, or a copy of it that becomes a new tag (Duplicate true).
         /// </summary>
-        public FormTagInfo(DeviceConfiguration DevCfg, Device Dev, TagConfig TagCfg)
-            : this(DevCfg, Dev, TagCfg, OperationMode.Edit)
-        {
-        }
-
-        /// <summary>
-        /// Edit a copy of the tag that becomes a new tag (Duplicate true) or edit the tag itself.
-        /// </summary>
-        public FormTagInfo(DeviceConfiguration DevCfg, Device Dev, TagConfig TagCfg, bool Duplicate)
+        public FormTagInfo(DeviceConfiguration DevCfg, Device Dev, TagConfig TagCfg, bool Duplicate = false)
             : this(DevCfg, Dev, TagCfg, Duplicate ? OperationMode.Duplicate : OperationMode.Edit)
         {
         }
@@ -335,6 +323,19 @@ namespace WRTUClient
             get { return this._ctrlTagType.SelectedIndex < 0 ? TagType.WRTU_TAG_TYPE_UNKNOWN : _TagTypes[this._ctrlTagType.SelectedIndex]; }
         }
 
+        /// <summary>
+        /// The tag type is digital: the second units field holds the "1 State" text.
+        /// </summary>
+        private bool IsDigital
+        {
+            get
+            {
+                TagType type = this.SelectedTagType;
+                return type == TagType.WRTU_TAG_TYPE_DI || type == TagType.WRTU_TAG_TYPE_DI_OPTO8DC
+                    || type == TagType.WRTU_TAG_TYPE_DI_OPTO9 || type == TagType.WRTU_TAG_TYPE_DO;
+            }
+        }
+
         private int SelectedAddr
         {
             get { return this._ctrlDataSourceAddr.SelectedItem is TagAddrItem ? ((TagAddrItem)this._ctrlDataSourceAddr.SelectedItem).Address : 0; }
@@ -370,7 +371,7 @@ namespace WRTUClient
                 .Select(f => new { Name = f.Name.Replace("WRTU_MB_", ""), Addr = (int)f.GetValue(null) })
                 .Where(f => f.Addr >= first && f.Addr <= last).OrderBy(f => f.Addr)
                 .Select(f => new TagAddrItem(f.Addr, string.Format("{0} [{1}]", f.Name, f.Addr))).ToList();
-            if (last >= ModbusMap.WRTU_MB_HW_TYPE_REG && first == ModbusMap.WRTU_MB_HW_TYPE_REG)
+            if (first == ModbusMap.WRTU_MB_HW_TYPE_REG)
             {
                 for (int a = ModbusMap.WRTU_MB_USER_DEFINED_EXPRESSION_FIRST; a <= ModbusMap.WRTU_MB_USER_DEFINED_EXPRESSION_FLOAT_LAST; a++)
                 {
@@ -499,7 +500,7 @@ namespace WRTUClient
             t.Addr = this.SelectedAddr;
             t.Type = (byte)((this.SelectedTagType == TagType.WRTU_TAG_TYPE_REG && IsExpressionAddr(t.Addr)) ? TagType.WRTU_TAG_TYPE_EXPR : this.SelectedTagType);
             t.Units1 = this._ctrlTagUnits1.Text;
-            t.Units2 = this._IsDigital ? this._ctrlTagUnits2.Text : "";
+            t.Units2 = this.IsDigital ? this._ctrlTagUnits2.Text : "";
             t.IsLogEnabled = this._ctrlEnableLogging.Checked;
             t.LogPeriod = (int)NumText(this._ctrlLogPeriod);
             t.DisplayOnLcd = this._ctrlDisplayOnLcd.Checked;
@@ -853,13 +854,11 @@ namespace WRTUClient
             this.OnTagAddrSelectedIndexChanged(this, EventArgs.Empty);
 
             // Digital tags name their two states instead of units.
-            bool digital = type == TagType.WRTU_TAG_TYPE_DI || type == TagType.WRTU_TAG_TYPE_DI_OPTO8DC
-                || type == TagType.WRTU_TAG_TYPE_DI_OPTO9 || type == TagType.WRTU_TAG_TYPE_DO;
+            bool digital = this.IsDigital;
             this._ctrlUnitsLabel1.Text = digital ? "0 State" : "Units";
             this._ctrlUnitsLabel2.Text = "1 State";
             this._ctrlUnitsLabel2.Visible = digital;
             this._ctrlTagUnits2.Visible = digital;
-            this._IsDigital = digital;
 
             bool mb = type == TagType.WRTU_TAG_TYPE_MB;
             this._ctrlMBRtu.Enabled = mb;
@@ -965,7 +964,7 @@ namespace WRTUClient
 
         private void OnValidatingUnits2(object sender, CancelEventArgs e)
         {
-            if (this._IsDigital && !IsPrintableAscii(this._ctrlTagUnits2.Text))
+            if (this.IsDigital && !IsPrintableAscii(this._ctrlTagUnits2.Text))
                 this.Refuse(this._ctrlTagUnits2, "The units may hold only Latin letters, digits and signs.", e);
         }
 
@@ -992,11 +991,14 @@ namespace WRTUClient
             this._ctrlMBValueByteOrder.Enabled = this._ctrlMBValueType.Enabled && this._ctrlMBValueType.SelectedIndex >= 0;
         }
 
+        private bool IsRtuNumberValid
+        {
+            get { int v; return int.TryParse(this._ctrlMBRtu.Text, out v) && v >= 1 && v <= 247; }
+        }
+
         private void OnTextChangedRtuNumber(object sender, EventArgs e)
         {
-            int v;
-            bool ok = int.TryParse(this._ctrlMBRtu.Text, out v) && v >= 1 && v <= 247;
-            this._ctrlMBRtu.BackColor = ok || !this._ctrlMBRtu.Enabled ? System.Drawing.SystemColors.Window : Config.BadStateBackColor;
+            this._ctrlMBRtu.BackColor = this.IsRtuNumberValid || !this._ctrlMBRtu.Enabled ? System.Drawing.SystemColors.Window : Config.BadStateBackColor;
         }
 
         /// <summary>
@@ -1015,8 +1017,7 @@ namespace WRTUClient
 
         private void OnValidatingRtuNumber(object sender, CancelEventArgs e)
         {
-            int v;
-            if (this._ctrlMBRtu.Enabled && !(int.TryParse(this._ctrlMBRtu.Text, out v) && v >= 1 && v <= 247))
+            if (this._ctrlMBRtu.Enabled && !this.IsRtuNumberValid)
                 this.Refuse(this._ctrlMBRtu, "The RTU number must be 1 to 247.", e);
         }
 

@@ -32,6 +32,11 @@ namespace WRTUClient.Helpers
 			{ RecordTypes.Data, "Data" }, { RecordTypes.Alarm, "Alarms" }, { RecordTypes.Event, "Events" }
 		};
 
+		/// <summary>
+		/// Event ids by their Events constants' names: the library has no other text for them.
+		/// </summary>
+		private static readonly Dictionary<byte, string> EventNames = typeof(Events).GetFields().ToDictionary(f => (byte)f.GetValue(null), f => f.Name);
+
 		public static void Export(ExportDataInfo Info, IList<LogRecord> Records, DeviceConfiguration Config)
 		{
 			var columns = Info.Columns.Distinct().OrderBy(c => c).ToList();
@@ -101,21 +106,20 @@ namespace WRTUClient.Helpers
 		private static object Cell(ExportFileColumns Column, LogRecord Record, int Number, DeviceConfiguration Config)
 		{
 			bool isEvent = Record.Type == RecordTypes.Event;
-			TagConfig tag = isEvent ? null : Config.Tags.FirstOrDefault(t => t.Id == Record.TagId);
+			string eventName;
 			switch (Column)
 			{
 				case ExportFileColumns.Number: return Number;
 				case ExportFileColumns.RecordId: return Record.RecordId;
 				case ExportFileColumns.DateTime: return Record.Time.ToLocalTime();
 				case ExportFileColumns.RecordType: return Record.Type.ToString();
-				case ExportFileColumns.TagName: return tag?.Name;
-				case ExportFileColumns.Units: return tag?.Units1;
+				case ExportFileColumns.TagName: return isEvent ? null : Config.GetTagConfigByTagId(Record.TagId)?.Name;
+				case ExportFileColumns.Units: return isEvent ? null : Config.GetTagConfigByTagId(Record.TagId)?.Units1;
 				case ExportFileColumns.RawValue: return isEvent ? null : (object)Record.RawValue;
 				case ExportFileColumns.CalculatedValue: return isEvent ? null : (object)double.Parse(Record.CalcValue.ToString("R", CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
 				case ExportFileColumns.AlarmType: return Record.Type == RecordTypes.Alarm ? Utils.AlarmConditionToText(Record.Alarm) : null;
 				case ExportFileColumns.EventType: return isEvent ? Record.EventType.ToString() : null;
-				// The library names event ids only by its Events constants.
-				case ExportFileColumns.EventDescription: return isEvent ? typeof(Events).GetFields().FirstOrDefault(f => (byte)f.GetValue(null) == Record.EventId)?.Name : null;
+				case ExportFileColumns.EventDescription: return isEvent && EventNames.TryGetValue(Record.EventId, out eventName) ? eventName : null;
 				case ExportFileColumns.EventData: return isEvent ? (object)Record.EventData : null;
 				case ExportFileColumns.EventId: return isEvent ? (object)Record.EventId : null;
 			}
