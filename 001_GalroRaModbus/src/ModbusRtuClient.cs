@@ -80,15 +80,18 @@ namespace GalroRa.Modbus
                 throw new Exception("COM port is not initialized.");
             }
             // Settings are captured first because the old instance is discarded. Properties not
-            // copied here, such as ReadTimeout, return to SerialPort defaults on the new instance.
+            // copied here return to SerialPort defaults on the new instance.
             var baud = _ComPort.BaudRate;
             var name = _ComPort.PortName;
             var parity = _ComPort.Parity;
             var bit = _ComPort.DataBits;
             var stop = _ComPort.StopBits;
+            var readTimeout = _ComPort.ReadTimeout;
+            var writeTimeout = _ComPort.WriteTimeout;
             try
             {
-                if (_ComPort != null && _ComPort.IsOpen)
+                // Close also releases a port that is not open.
+                if (_ComPort != null)
                 {
                     _ComPort.Close();
                     _ComPort = null;
@@ -99,7 +102,7 @@ namespace GalroRa.Modbus
             }
             // The new port is opened immediately. If Open throws, _ComPort still refers to the
             // new, unopened instance.
-            _ComPort = new SerialPort(name, baud, parity, bit, stop);
+            _ComPort = new SerialPort(name, baud, parity, bit, stop) { ReadTimeout = readTimeout, WriteTimeout = writeTimeout };
             _ComPort.Open();
         }
 
@@ -564,7 +567,7 @@ namespace GalroRa.Modbus
             _LastRequest = null;
 
             // вычисляем длину запроса (данные + заголовок + CRC-16)
-            _LastRequestLen += RequestData.Length + 6;
+            _LastRequestLen = RequestData.Length + 6;
 
             // формируем запрос
             byte[] rtuRequest = new byte[RequestData.Length + 6];
@@ -615,9 +618,9 @@ namespace GalroRa.Modbus
                     // read.
                     if ((receiveData[0] == _DeviceId) && receiveData[1] == (ModbusConstants.MB_FUNC_EXECUTE_CMD | 0x80))
                     {
-                        // An exception reply is taken as 9 bytes in total. l is reset so reading
-                        // continues only up to that length.
-                        c = 9;    // длина ошибочного ответа
+                        // An exception reply is 5 bytes in total. l is reset so reading continues
+                        // only up to that length, and the check below sees exactly 5 bytes.
+                        c = ModbusConstants.MB_RTU_EXCEPTION_REPLY_LEN;    // длина ошибочного ответа
                         l = c - n;
                     }
                     else if ((receiveData[0] == _DeviceId) && receiveData[1] == (ModbusConstants.MB_FUNC_EXECUTE_CMD))
@@ -659,7 +662,7 @@ namespace GalroRa.Modbus
             // ответ получен, проверяем данные (длину, ID устройства, ID команды, CRC-16)
             ModbusCore.CheckRtuReply(receiveData, c, _DeviceId, ModbusConstants.MB_FUNC_EXECUTE_CMD);            // контроль длины и целостности принятых данных
 
-            _LastReplyLen += c;
+            _LastReplyLen = c;
 
             // копируем данные в результат
             ReplyData = new byte[c - 6];
@@ -679,10 +682,10 @@ namespace GalroRa.Modbus
             // получаем объемы данных в запросе и ответе
             int ReqLen = CmdData.RequestLength + ModbusConstants.MB_RTU_CRC16_LEN;
             int ReplyLen = CmdData.ReplyLength + ModbusConstants.MB_RTU_CRC16_LEN;
-            // The counters accumulate over the client's lifetime. They are increased before
-            // anything is sent, so they grow even when the exchange then throws.
-            _LastRequestLen += ReqLen;
-            _LastReplyLen += ReplyLen;
+            // The lengths of this exchange are set before anything is sent, so they are kept even
+            // when the exchange then throws.
+            _LastRequestLen = ReqLen;
+            _LastReplyLen = ReplyLen;
 
             // формируем запрос
             byte[] rtuRequest = new byte[ReqLen];
@@ -771,8 +774,8 @@ namespace GalroRa.Modbus
             // получаем объемы данных в запросе и ответе
             int ReqLen = CmdData.RequestLength + ModbusConstants.MB_RTU_CRC16_LEN;
             int ReplyLength = CmdData.ReplyLength + ModbusConstants.MB_RTU_CRC16_LEN;
-            _LastRequestLen += ReqLen;
-            _LastReplyLen += ReplyLength;
+            _LastRequestLen = ReqLen;
+            _LastReplyLen = ReplyLength;
 
             // формируем запрос
             byte[] rtuRequest = new byte[ReqLen];

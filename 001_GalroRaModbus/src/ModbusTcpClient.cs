@@ -41,8 +41,7 @@ namespace GalroRa.Modbus
 		private byte[] _LastReply;
 		private int _LastReplyReadTime;
 		/// <summary>
-		/// The two length counters only ever grow with +=, and nothing shown resets them after
-		/// construction, so they hold running totals rather than the size of one exchange.
+		/// The sizes of the last exchange, MBAP header included; each request sets them anew.
 		/// </summary>
 		private int _LastRequestLen;
 		private int _LastReplyLen;
@@ -175,8 +174,7 @@ namespace GalroRa.Modbus
 
 			if (!this._Client.Connected)
 			{
-				this._Client.Disconnect(true);
-				this._Client.Close();
+				this.Disconnect();
 
 				throw new InvalidOperationException("Socket was not connected by timeout.");
 			}
@@ -230,17 +228,15 @@ namespace GalroRa.Modbus
 			}
 			catch (SocketException ex)
 			{
-				// On either failure the socket is closed but _Client still refers to it, so
-				// Connected reports false until the next connect replaces it.
-				this._Client.Disconnect(true);
-				this._Client.Close();
+				// On either failure the socket is closed, without the Disconnect(true) that a socket
+				// which never connected refuses, and Connected reports false.
+				this.Disconnect();
 
 				throw ex;
 			}
 			catch (TimeoutException)
 			{
-				this._Client.Disconnect(true);
-				this._Client.Close();
+				this.Disconnect();
 
 				throw new InvalidOperationException("Socket was not connected by timeout.");
 			}
@@ -858,7 +854,7 @@ namespace GalroRa.Modbus
 
 			// The six header bytes are added because RequestLength covers only unit id and PDU.
 			int reqLen = CmdData.RequestLength + HeaderLength;
-			this._LastRequestLen += reqLen;
+			this._LastRequestLen = reqLen;
 
 			byte[] reqArr = new byte[reqLen];
 
@@ -926,7 +922,7 @@ namespace GalroRa.Modbus
 			}
 
 			int ReplyLength = PayloadLen + 6;
-			this._LastReplyLen += ReplyLength;
+			this._LastReplyLen = ReplyLength;
 
 			// Reads the remaining payload into the same buffer after the header bytes already
 			// received.
@@ -975,8 +971,8 @@ namespace GalroRa.Modbus
 			int reqLen = CmdData.RequestLength + HeaderLength;
 			int repLen = CmdData.ReplyLength + HeaderLength;
 
-			this._LastRequestLen += reqLen;
-			this._LastReplyLen += repLen;
+			this._LastRequestLen = reqLen;
+			this._LastReplyLen = repLen;
 
 			byte[] reqArr = new byte[reqLen];
 			byte[] repArr = new byte[repLen];
@@ -1092,8 +1088,8 @@ namespace GalroRa.Modbus
 			int reqLen = CmdData.RequestLength + HeaderLength;
 			int ReplyLength = CmdData.ReplyLength + HeaderLength;
 
-			this._LastRequestLen += reqLen;
-			this._LastReplyLen += ReplyLength;
+			this._LastRequestLen = reqLen;
+			this._LastReplyLen = ReplyLength;
 
 			byte[] RequestPacket = new byte[reqLen];
 			byte[] ReplayPacket = new byte[ReplyLength];
@@ -1158,7 +1154,9 @@ namespace GalroRa.Modbus
 				}
 				else
 				{
-					// Read operation timeout.
+					// Read operation timeout. The receive can't be cancelled, so the connection is
+					// closed to end it; left pending, it would take a later request's reply.
+					this.Disconnect();
 					readBytes = 0;
 				}
 

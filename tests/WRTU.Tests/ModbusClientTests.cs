@@ -51,6 +51,9 @@ namespace WRTU.Tests
 			using (var client = new ModbusRtuClient(pty.Open(), 1))
 			{
 				Exercise(client);
+				client.ReOpen();
+				Assert.Equal(3000, client.ReadTimeout);
+				Assert.Equal(0xBEEF, client.ReadRegister(0x10));
 			}
 		}
 
@@ -129,6 +132,7 @@ namespace WRTU.Tests
 		public void TcpReplyArrivingInPieces()
 		{
 			Assert.Equal(0xABCD, TcpReplyInPieces(r => new byte[] { r[0], r[1], 0, 0, 0, 5, 1, 0x03, 2, 0xAB, 0xCD }, c => c.ReadRegister(7)));
+			Assert.Equal(0xABCD, TcpReplyInPieces(r => new byte[] { r[0], r[1], 0, 0, 0, 5, 1, 0x03, 2, 0xAB, 0xCD }, c => c.ReadRegisterAsync(7).Result));
 			byte[] data = TcpReplyInPieces(r => new byte[] { r[0], r[1], 0, 0, 0, 7, 1, 0x41, 0, 3, 0x11, 0x22, 0x33 }, c =>
 			{
 				byte[] reply;
@@ -136,6 +140,29 @@ namespace WRTU.Tests
 				return reply;
 			});
 			Assert.Equal(new byte[] { 0x11, 0x22, 0x33 }, data);
+		}
+
+		[Fact]
+		public async Task TcpAsyncReadTimeoutEndsTheConnection()
+		{
+			var listener = new TcpListener(IPAddress.Loopback, 0);
+			listener.Start();
+			try
+			{
+				using (var client = new ModbusTcpClient(1, "127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port) { ReadTimeout = 300 })
+				{
+					// The server takes the request and never answers.
+					var server = Task.Run(() => { Socket s = listener.AcceptSocket(); s.Receive(new byte[64]); return s; });
+					client.Connect();
+					await Assert.ThrowsAsync<Exception>(() => client.ReadRegisterAsync(7));
+					Assert.False(client.Connected);
+					(await server).Close();
+				}
+			}
+			finally
+			{
+				listener.Stop();
+			}
 		}
 
 		[Fact]
