@@ -49,8 +49,8 @@ namespace GalroRa.WRTUDevice
         }
 
         /// <summary>
-        /// Copy constructor: thresholds, the value list and the message map are copied, but each
-        /// Contacts list is shared with the source, so editing one changes both.
+        /// Copy constructor: thresholds, the value list, the message map and each Contacts list are
+        /// copied, so editing the copy leaves the source as it is.
         /// </summary>
         public AlarmConfig(AlarmConfig _AlarmCfg)
         {
@@ -82,7 +82,7 @@ namespace GalroRa.WRTUDevice
             }
             foreach (KeyValuePair<AlarmCondition, List<int>> pair in _AlarmCfg.Contacts)
             {
-                Contacts.Add(pair.Key, pair.Value);
+                Contacts.Add(pair.Key, new List<int>(pair.Value));
             }
         }
 
@@ -297,10 +297,11 @@ namespace GalroRa.WRTUDevice
                 }
                 return rv;
             }
-            // Appends to the existing list without clearing it, so setting "1,2" twice gives four
-            // entries. Items that are not integers are dropped.
+            // Replaces the list, so setting "1,2" twice gives two entries. Items that are not
+            // integers are dropped.
             set
             {
+                AlarmValues.Clear();
                 foreach (string item in value.Split(','))
                 {
                     int mb;

@@ -255,7 +255,9 @@ namespace GalroRa.WRTUDevice
         public bool Equals(ContactInfo x, ContactInfo y)
         {
             // Two contacts count as equal when their trimmed first and last names match, ignoring
-            // case. Id, phones, emails and title play no part. A null name throws on Trim.
+            // case. Id, phones, emails and title play no part. A null name throws on Trim. A null
+            // contact equals only another null.
+            if (x == null || y == null) return ReferenceEquals(x, y);
             var name = x.FirstName.Trim() + "+" + x.LastName.Trim();
             var yName = y.FirstName.Trim() + "+" + y.LastName.Trim();
             if (name.ToLower() == yName.ToLower())
@@ -446,9 +448,9 @@ namespace GalroRa.WRTUDevice
                 _list.Add(0x02);
             } else
             {
-                _list.Add(0x02);
-                // Below firmware 303, other models get 0x02 followed by 0x01.
-                if (firmwareVersion < 303) _list.Add(0x01);
+                // Below firmware 303, other models write the fixed-width layout, type 0x01, which
+                // Parse reads by that type.
+                _list.Add((byte)(firmwareVersion < 303 ? 0x01 : 0x02));
             }
 
             // Enable

@@ -920,9 +920,10 @@ namespace GalroRa.WRTUDevice
         //---------------------------------------------------------------------------------        
         public void SaveToFile(string PathToFile, string clientVersion)
         {
+            // The text is made first, so a failure leaves the file as it was and opens no writer.
+            string XMLConfig = this.SaveToString(clientVersion);
             StreamWriter XmlFile = new StreamWriter(new FileStream(PathToFile, FileMode.Create, FileAccess.Write));
 
-            string XMLConfig = this.SaveToString(clientVersion);
             XmlFile.Write(XMLConfig);
             XmlFile.Close();
         }

@@ -39,11 +39,6 @@ namespace WRTUDeviceStub
 			set { Registers[ModbusMap.WRTU_MB_FIRMWARE_VER - Device.HoldingRegistersBase] = (ushort)value; }
 		}
 
-		private bool IsWrtuL
-		{
-			get { return HardwareType == HardwareId.WrtuLCompanion || HardwareType == HardwareId.WrtuLCloudgate; }
-		}
-
 		/// <summary>
 		/// Runs one command and answers with the command code, the error code (0 = done) and data.
 		/// A ProtocolErrorException thrown by a command carries the device's error code; an unknown
@@ -88,10 +83,8 @@ namespace WRTUDeviceStub
 				case WRTUCommands.WriteCfg: _Cfg.DeviceInfo.Parse(D, 1); return none;
 				case WRTUCommands.ReadSmtpCfg: return _Cfg.SmtpCfg.ToArray(fw);
 				case WRTUCommands.WriteSmtpCfg: _Cfg.SmtpCfg.Parse(D, 1, fw); return none;
-				case WRTUCommands.ReadDataPushingCfg:
-					// Below 303 (not WRTU-L) the write carries 0x02 ahead of the record (type 1).
-					return _Cfg.DataPushingCfg.ToArray(hw, fw).Skip(fw < 303 && !IsWrtuL ? 1 : 0).ToArray();
-				case WRTUCommands.WriteDataPushingCfg: _Cfg.DataPushingCfg.Parse(D, fw < 303 && !IsWrtuL ? 2 : 1, hw, fw); return none;
+				case WRTUCommands.ReadDataPushingCfg: return _Cfg.DataPushingCfg.ToArray(hw, fw);
+				case WRTUCommands.WriteDataPushingCfg: _Cfg.DataPushingCfg.Parse(D, 1, hw, fw); return none;
 				case WRTUCommands.ReadFeatures: return Protocol.BuildWriteFeaturesCmd(_Cfg.Features).Skip(1).ToArray();
 				case WRTUCommands.WriteFeatures: _Cfg.Features.Parse(D, 1); return none;
 				case WRTUCommands.ReadLcdCfg: return _Cfg.LcdCfg.ToArray();

@@ -45,6 +45,7 @@ namespace WRTU.Tests
             cfg.AddTag(new TagConfig { Name = "Flow", Type = 6, Units1 = "l/s", Units2 = "", mbRtu = 3, mbRegister = 40010, mbValueByteOrder = ByteOrder.WordSwap });
             var mode = NewTag("Mode");
             mode.AlarmCfg.Type = (byte)AlarmTypes.WRTU_ALARM_TYPE_EXACTVALUE;
+            mode.AlarmCfg.AlarmValuesList = "7";
             mode.AlarmCfg.AlarmValuesList = "2,5";
             cfg.AddTag(mode);
             cfg.AddVMapItem(new VMapItem { TagId = mode.Id, Value = 2, Text = "Auto" });
@@ -63,6 +64,7 @@ namespace WRTU.Tests
                 Assert.Contains("<A>0.5</A>", File.ReadAllText(path));
                 Assert.Equal(cfg.SaveToString("1.0"), loaded.SaveToString("1.0"));
                 Assert.Equal(10.5f, loaded.GetTagConfigByTagId(level.Id).AlarmCfg.High);
+                Assert.Equal("2,5", loaded.GetTagConfigByTagId(mode.Id).AlarmCfg.AlarmValuesList);
             }
             finally
             {
@@ -91,6 +93,9 @@ namespace WRTU.Tests
             var second = new ContactInfo { FirstName = "y", LastName = "" };
             cfg.AddContact(second);
             Assert.Equal(2, second.Id);
+            // Items equal but for their Id are one item to the comparer.
+            var bit = new BitMapItem { TagId = 1, Position = 1, Value0 = "0", Value1 = "1" };
+            Assert.Single(new HashSet<BitMapItem>(new[] { bit, cfg.BitMapItems[1] }, bit));
 
             var loaded = new DeviceConfiguration();
             loaded.LoadFromString(cfg.SaveToString("1.0"));
@@ -127,9 +132,11 @@ namespace WRTU.Tests
             tag.AlarmCfg.Contacts[AlarmCondition.WRTU_ALARM_HI] = new List<int> { 1, 2 };
             tag.AlarmCfg.Messages[AlarmCondition.WRTU_ALARM_HI] = used.Id;
             cfg.AddTag(tag);
+            var copy = new TagConfig(tag);
 
             cfg.RemoveContact(1);
             Assert.Equal(new List<int> { 2 }, tag.AlarmCfg.Contacts[AlarmCondition.WRTU_ALARM_HI]);
+            Assert.Equal(new List<int> { 1, 2 }, copy.AlarmCfg.Contacts[AlarmCondition.WRTU_ALARM_HI]);
             Assert.Single(cfg.RelatedTagsForContact(2));
             Assert.Empty(cfg.RelatedTagsForContact(1));
 

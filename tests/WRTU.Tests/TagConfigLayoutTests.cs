@@ -1,4 +1,5 @@
 using GalroRa.WRTUDevice;
+using GalroRa.WRTUDevice.Configuration;
 using GalroRa.WRTUDevice.Constants;
 using Xunit;
 
@@ -52,6 +53,31 @@ namespace WRTU.Tests
             var back = new SmtpConfig { Address = "", Login = "", Password = "" };
             back.Parse(smtp.ToArray(firmware), 0, firmware);
             Assert.Equal(new object[] { "mail.example", 587, "user", "secret" }, new object[] { back.Address, back.Port, back.Login, back.Password });
+        }
+
+        /// <summary>
+        /// Data pushing settings read back whole: the fixed-width layout (type 1) of firmware below
+        /// 303 and the length-prefixed one (type 2) from 303 on.
+        /// </summary>
+        [Theory]
+        [InlineData(300)]
+        [InlineData(303)]
+        public void DataPushingSettingsReadBackAsWritten(int firmware)
+        {
+            var push = new DataPushingConfig { IsEnabled = true, Address = "push.example/in", Port = 8080, Period = 300, Offset = 15,
+                Protocol = DataPushingProtocol.Ftp, Format = DataPushingFormat.Custom, Login = "user", Password = "secret" };
+            var back = new DataPushingConfig();
+            back.Parse(push.ToArray(HardwareId.ModGate, firmware), 0, HardwareId.ModGate, firmware);
+            Assert.Equal(new object[] { true, "push.example/in", 8080, 300, 15, DataPushingProtocol.Ftp, DataPushingFormat.Custom, "user", "secret" },
+                new object[] { back.IsEnabled, back.Address, back.Port, back.Period, back.Offset, back.Protocol, back.Format, back.Login, back.Password });
+        }
+
+        [Fact]
+        public void OutputControlWithoutATagReadsBackWithoutATag()
+        {
+            var back = new DigitalOutputControlByTag { TagId = 5 };
+            back.Parse(new DigitalOutputControlByTag().ToArray(300), 0, 300);
+            Assert.Equal(-1, back.TagId);
         }
     }
 }

@@ -66,7 +66,7 @@ namespace GalroRa.WRTUDevice.Configuration
         }
 
         /// <summary>
-        /// The comparison leaves out Id, but GetHashCode uses it.
+        /// The comparison leaves out Id, and so does GetHashCode.
         /// </summary>
         public bool Equals(BitMapItem x, BitMapItem y)
         {
@@ -81,9 +81,8 @@ namespace GalroRa.WRTUDevice.Configuration
 
         public int GetHashCode(BitMapItem obj)
         {
-            // TagId fills the low 16 bits. Id shifted left by 16 can overlap Position shifted left
-            // by 24.
-            return obj.TagId | (obj.Id << 16) | (obj.Position << 24);
+            // TagId fills the low 16 bits and Position the top 8.
+            return obj.TagId | (obj.Position << 24);
         }
     }
 }

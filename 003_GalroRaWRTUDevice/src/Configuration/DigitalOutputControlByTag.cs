@@ -27,8 +27,7 @@ namespace GalroRa.WRTUDevice.Configuration
 
         /// <summary>
         /// Reads a version byte, an enabled flag, then TagId, DelayBefore and DelayAfter, each 2
-        /// bytes big-endian. TagId is read unsigned, so it lies between 0 and 65535, and -1 cannot
-        /// come back from the unit.
+        /// bytes big-endian. TagId 0xFFFF, as ToArray writes -1, is read back as -1 (no tag).
         /// </summary>
         public void Parse(byte[] RawData, int Offset, int firmwareVersion)
         {
@@ -38,6 +37,7 @@ namespace GalroRa.WRTUDevice.Configuration
             TagId = 0;
             TagId |= (RawData[idx++] << 8);
             TagId |= (RawData[idx++]);
+            if (TagId == 0xFFFF) TagId = -1;
             DelayBefore = 0;
             DelayBefore |= (RawData[idx++] << 8);
             DelayBefore |= (RawData[idx++]);
