@@ -26,6 +26,8 @@ namespace WRTUClient
         {
             this.InitializeComponent();
             this._DevCfg = devCfg;
+            // MUL and DIV are operators like AND and OR, so they are offered whenever AND is.
+            this._btnAND.EnabledChanged += (s, e) => { this._btnMUL.Enabled = this._btnDIV.Enabled = this._btnAND.Enabled; };
         }
 
         private void FormTagExpression_Load(object sender, EventArgs e)
@@ -74,6 +76,8 @@ namespace WRTUClient
                 }
                 else
                 {
+                    // An invalid expression is started again from an empty one.
+                    Array.Clear(this.Expression.Expression, 0, this.Expression.Expression.Length);
                     _btnSave.Enabled = false;
 
                     _btnAddTag.Enabled = true;

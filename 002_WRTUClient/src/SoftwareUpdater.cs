@@ -42,11 +42,14 @@ namespace WRTUClient
 			{
 				try
 				{
-					var webClient = new WebClient();
-					webClient.CachePolicy = new RequestCachePolicy(RequestCacheLevel.NoCacheNoStore);
+					string xmlText;
+					using (var webClient = new WebClient())
+					{
+						webClient.CachePolicy = new RequestCachePolicy(RequestCacheLevel.NoCacheNoStore);
 
-					string url = _SoftwareVersionFileUrl + "?r=" + Guid.NewGuid().ToString();
-					var xmlText = webClient.DownloadString(url);
+						string url = _SoftwareVersionFileUrl + "?r=" + Guid.NewGuid().ToString();
+						xmlText = webClient.DownloadString(url);
+					}
 					var xml = XDocument.Parse(xmlText);
 
 					var xmlSoftware = xml.Element("Software");
@@ -120,6 +123,12 @@ namespace WRTUClient
 				{
 					_UpdatePackageInfo.IsFailed = true;
 					_UpdatePackageInfo.Excetion = ex;
+					// No download runs to close the progress dialog and report, so both happen here.
+					progressDlg.ProgressClose();
+					if (_Callback != null)
+					{
+						_Callback(_UpdatePackageInfo, _CallerData);
+					}
 				}
 			});
 
@@ -177,6 +186,7 @@ namespace WRTUClient
 		private void DownloadComplete(object sender, AsyncCompletedEventArgs e)
 		{
 			progressDlg.ProgressClose();
+			((WebClient)sender).Dispose();
 
 			if (e.Cancelled)
 			{

@@ -33,6 +33,7 @@ namespace WRTUClient
 			{
 				col = 0;
 				order = SortOrder.Ascending;
+				header = "";
 			}
 			public TagItemComparer(int column, SortOrder order, string header)
 			{
@@ -48,21 +49,19 @@ namespace WRTUClient
 				int intx = 0, inty = 0;
 				if (header.Contains("#") || header.Contains("Value") || header.Contains("Address") || header.Contains("RTU") || header.Contains("Log Period"))
 				{
+					// A cell that is no number counts as 0, on either side alike.
 					int.TryParse(((ListViewItem)x).SubItems[col].Text, out intx);
-					if (int.TryParse(((ListViewItem)y).SubItems[col].Text, out inty))
-					{
-						if (intx < inty) result = -1;
-						else if (intx > inty) result = 1;
-						else return 0;
-					}
+					int.TryParse(((ListViewItem)y).SubItems[col].Text, out inty);
+					if (intx < inty) result = -1;
+					else if (intx > inty) result = 1;
+					else return 0;
 				}
 				else if (header.Contains("Date") || header.Contains("Time"))
 				{
+					// A cell that is no date counts as DateTime.MinValue, on either side alike.
 					DateTime.TryParse(((ListViewItem)x).SubItems[col].Text, out dtx);
-					if (DateTime.TryParse(((ListViewItem)y).SubItems[col].Text, out dty))
-					{
-						result = DateTime.Compare(dtx, dty);
-					}
+					DateTime.TryParse(((ListViewItem)y).SubItems[col].Text, out dty);
+					result = DateTime.Compare(dtx, dty);
 				}
 				else
 				{

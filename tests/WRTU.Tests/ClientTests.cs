@@ -116,6 +116,11 @@ namespace WRTU.Tests
 			Assert.True(new TagItemComparer(0, SortOrder.Ascending, "#").Compare(a, b) > 0);
 			Assert.True(new TagItemComparer(0, SortOrder.Descending, "#").Compare(a, b) < 0);
 			Assert.True(new TagItemComparer(1, SortOrder.Ascending, "Name").Compare(a, b) > 0);
+			Assert.True(new TagItemComparer().Compare(a, b) < 0);
+			// A blank cell sorts as 0, the same way round from either side.
+			var blank = new ListViewItem(new[] { "", "" });
+			Assert.True(new TagItemComparer(0, SortOrder.Ascending, "Address").Compare(blank, b) < 0);
+			Assert.True(new TagItemComparer(0, SortOrder.Ascending, "Address").Compare(b, blank) > 0);
 		}
 	}
 }

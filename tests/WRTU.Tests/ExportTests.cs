@@ -2,10 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using GalroRa.WRTUDevice;
 using OfficeOpenXml;
 using WRTUClient;
+using WRTUClient.Forms;
 using WRTUClient.Helpers;
 using WRTUDeviceStub;
 using Xunit;
@@ -152,6 +154,35 @@ namespace WRTU.Tests
 				Assert.Equal(new object[] { null, null, "Information" }, Enumerable.Range(2, 3).Select(r => sheet.Cells[r, 1].Value));
 				Assert.Equal(new object[] { 1.0, 2.0, 3.0 }, Enumerable.Range(2, 3).Select(r => sheet.Cells[r, 2].Value));
 				Assert.Null(sheet.Cells[4, 2].Style.Fill.BackgroundColor.Rgb);
+			}
+		}
+
+		[Fact]
+		public void ExportDialogChangesOnlyTheExtensionWithTheFormatAndAsksAgain()
+		{
+			string folder = Path.Combine(Path.GetTempPath(), "wrtu.export");
+			var info = new ExportDataInfo() { FilePath = Path.Combine(folder, "LoggedData") };
+			using (var dlg = new FormExportData(info))
+			{
+				dlg.Show();
+				FieldInfo chosen = typeof(FormExportData).GetField("_IsFileManuallySelected", TagEditorTests.Flags);
+				chosen.SetValue(dlg, true);
+				TagEditorTests.Ctl<RadioButton>(dlg, "_ctrlFormatCsv").Checked = true;
+				Assert.Equal(Path.Combine(folder, "LoggedData.csv"), info.FilePath);
+				// Another file than the one chosen: Export asks before replacing it.
+				Assert.False((bool)chosen.GetValue(dlg));
+				TagEditorTests.Ctl<RadioButton>(dlg, "_ctrlFormatExcel").Checked = true;
+				Assert.Equal(Path.Combine(folder, "LoggedData.xlsx"), info.FilePath);
+
+				// With an empty path box the file dialog still opens; a timer cancels it.
+				TagEditorTests.Ctl<TextBox>(dlg, "_ctrlFilePath").Text = "";
+				using (var timer = new Timer() { Interval = 500 })
+				{
+					timer.Tick += (s, e) => { timer.Stop(); Application.OpenForms.Cast<Form>().Where(f => f != dlg).ToList().ForEach(f => f.Close()); };
+					timer.Start();
+					TagEditorTests.Call(dlg, "OnSelectFileClick", dlg, EventArgs.Empty);
+				}
+				Assert.Equal("", info.FilePath);
 			}
 		}
 

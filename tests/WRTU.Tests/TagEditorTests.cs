@@ -18,7 +18,7 @@ namespace WRTU.Tests
 	/// </summary>
 	public class TagEditorTests : IDisposable
 	{
-		private const BindingFlags Flags = BindingFlags.NonPublic | BindingFlags.Instance;
+		internal const BindingFlags Flags = BindingFlags.NonPublic | BindingFlags.Instance;
 		private readonly List<string> _Shown = new List<string>();
 		private readonly DeviceConfiguration _Cfg = new DeviceConfiguration();
 		private readonly List<Form> _Forms = new List<Form>();
@@ -33,12 +33,12 @@ namespace WRTU.Tests
 			_Forms.ForEach(f => f.Dispose());
 		}
 
-		private static T Ctl<T>(object Form, string Name)
+		internal static T Ctl<T>(object Form, string Name)
 		{
 			return (T)Form.GetType().GetField(Name, Flags).GetValue(Form);
 		}
 
-		private static object Call(object Form, string Name, params object[] Args)
+		internal static object Call(object Form, string Name, params object[] Args)
 		{
 			return Form.GetType().GetMethod(Name, Flags).Invoke(Form, Args);
 		}
@@ -325,6 +325,21 @@ namespace WRTU.Tests
 				Call(f, "AddDIV_OnClick", f, EventArgs.Empty);
 				Assert.Equal(19, Ctl<int>(f, "_Index"));
 				Assert.Equal((short)a.Id, expr.Expression[18]);
+				Assert.False(Ctl<Button>(f, "_btnMUL").Enabled);
+			}
+
+			// An invalid expression starts again from empty; MUL and DIV follow only a tag.
+			expr.Expression[18] = 3;
+			using (var f = new FormTagExpression(_Cfg) { Expression = expr })
+			{
+				f.Show();
+				Assert.False(Ctl<Button>(f, "_btnDIV").Enabled);
+				Ctl<ListBox>(f, "_ctrlTagList").SelectedIndex = 0;
+				Call(f, "AddTag_OnClick", f, EventArgs.Empty);
+				Assert.True(Ctl<Button>(f, "_btnDIV").Enabled);
+				Call(f, "AddDIV_OnClick", f, EventArgs.Empty);
+				Assert.False(Ctl<Button>(f, "_btnMUL").Enabled);
+				Assert.Equal(new short[] { (short)a.Id, 4, 0 }, expr.Expression.Take(3));
 			}
 		}
 	}

@@ -80,13 +80,15 @@ namespace WRTUClient.Forms
 
             if(_ExportDataInfo.FileFormat == ExportFileFormat.CSV)
             {
-                if (fileExt.ToLower() != "csv")
+                if (fileExt.ToLower() != ".csv")
                 {
-                    // Replaces the text after the last period. For example, "C:\logs\out.xlsx"
-                    // becomes "C:\logs\out", then "C:\logs\out.csv".
-                    int periodPos = _ExportDataInfo.FilePath.LastIndexOf('.');
+                    // Replaces the file name's extension, if it has one. For example,
+                    // "C:\logs\out.xlsx" becomes "C:\logs\out", then "C:\logs\out.csv". The file
+                    // is then another one, which the user has not chosen in the file dialog.
+                    int periodPos = _ExportDataInfo.FilePath.Length - fileExt.Length;
                     _ExportDataInfo.FilePath = _ExportDataInfo.FilePath.Substring(0, periodPos);
                     _ExportDataInfo.FilePath += ".csv";
+                    _IsFileManuallySelected = false;
                     // This raises OnFilePathTextChanged, which stores the same path again and
                     // re-runs Verify.
                     _ctrlFilePath.Text = _ExportDataInfo.FilePath;
@@ -94,38 +96,42 @@ namespace WRTUClient.Forms
             }
             if(_ExportDataInfo.FileFormat == ExportFileFormat.Excel)
             {
-                if (fileExt.ToLower() != "xlsx")
+                if (fileExt.ToLower() != ".xlsx")
                 {
-                    int periodPos = _ExportDataInfo.FilePath.LastIndexOf('.');
+                    int periodPos = _ExportDataInfo.FilePath.Length - fileExt.Length;
                     _ExportDataInfo.FilePath = _ExportDataInfo.FilePath.Substring(0, periodPos);
                     _ExportDataInfo.FilePath += ".xlsx";
+                    _IsFileManuallySelected = false;
                     _ctrlFilePath.Text = _ExportDataInfo.FilePath;
                 }
             }
         }
         private void OnSelectFileClick(object sender, EventArgs e)
         {
-            SaveFileDialog sfd = new SaveFileDialog();
-            sfd.AddExtension = true;
-            sfd.CheckPathExists = true;
-			sfd.InitialDirectory = Path.GetDirectoryName(_ctrlFilePath.Text);
-            if (_ExportDataInfo.FileFormat == ExportFileFormat.CSV)
+            using (SaveFileDialog sfd = new SaveFileDialog())
             {
-                sfd.DefaultExt = "csv";
-                sfd.Filter = "CSV files (*.csv)|*.csv";
-            }
-            else
-            {
-                sfd.DefaultExt = "xlsx";
-                sfd.Filter = "Excel files (*.xlsx)|*.xlsx";
-            }
-            if (sfd.ShowDialog() != DialogResult.OK) return;
+                sfd.AddExtension = true;
+                sfd.CheckPathExists = true;
+                // An empty path box leaves the dialog in its own start folder.
+                if (_ctrlFilePath.Text != "") sfd.InitialDirectory = Path.GetDirectoryName(_ctrlFilePath.Text);
+                if (_ExportDataInfo.FileFormat == ExportFileFormat.CSV)
+                {
+                    sfd.DefaultExt = "csv";
+                    sfd.Filter = "CSV files (*.csv)|*.csv";
+                }
+                else
+                {
+                    sfd.DefaultExt = "xlsx";
+                    sfd.Filter = "Excel files (*.xlsx)|*.xlsx";
+                }
+                if (sfd.ShowDialog() != DialogResult.OK) return;
 
-            // SaveFileDialog asks about overwriting by default, so OnExportClick skips its own
-            // prompt for a file chosen here.
-            _IsFileManuallySelected = true;
-            _ExportDataInfo.FilePath = sfd.FileName;
-            _ctrlFilePath.Text = _ExportDataInfo.FilePath;
+                // SaveFileDialog asks about overwriting by default, so OnExportClick skips its own
+                // prompt for a file chosen here.
+                _IsFileManuallySelected = true;
+                _ExportDataInfo.FilePath = sfd.FileName;
+                _ctrlFilePath.Text = _ExportDataInfo.FilePath;
+            }
         }
         private void OnRecordsCheckedChanged(object sender, EventArgs e)
         {
@@ -144,7 +150,8 @@ namespace WRTUClient.Forms
             // the option is unchecked as well as disabled, so it cannot stay set while hidden.
             if(numberOfRecords > 1)
             {
-                _ctrlUseSeparateSheets.Enabled = true;
+                // Separate sheets still apply only to Excel output.
+                _ctrlUseSeparateSheets.Enabled = _ctrlFormatExcel.Checked;
             }
             else
             {
