@@ -4,14 +4,14 @@
 # client. Without a display the client runs under xvfb-run.
 set -e
 cd "$(dirname "$0")"
-dotnet build -v q -nologo 002_WRTUClient >/dev/null
+dotnet build -v q -nologo WRTUClient >/dev/null
 PIDFILE=/tmp/wrtu-device.pid stubs/start-device.sh 5020 5021 /dev/ttyUSB90 "$@"
 stubs/start-update-server.sh >/tmp/wrtu-update-server.log 2>&1 &
 UPD=$!
 trap 'kill $UPD $(cat /tmp/wrtu-device.pid) 2>/dev/null' EXIT
 export MONO_IOMAP=all LD_PRELOAD="$PWD/stubs/ptyshim/ptyshim.so"
 if [ -n "$DISPLAY" ]; then
-	mono 002_WRTUClient/bin/Debug/net48/WRTUClient.exe
+	mono WRTUClient/bin/Debug/net48/WRTUClient.exe
 else
-	xvfb-run -a -s "-screen 0 1280x800x24" mono 002_WRTUClient/bin/Debug/net48/WRTUClient.exe
+	xvfb-run -a -s "-screen 0 1280x800x24" mono WRTUClient/bin/Debug/net48/WRTUClient.exe
 fi
