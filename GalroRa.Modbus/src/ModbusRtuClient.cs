@@ -689,7 +689,7 @@ namespace GalroRa.Modbus
 
             // формируем запрос
             byte[] rtuRequest = new byte[ReqLen];
-            byte[] ReplayPacket = new byte[ReplyLen];
+            byte[] ReplyPacket = new byte[ReplyLen];
             int i = 0;
             foreach (byte by in CmdData.RequestData)
             {
@@ -721,7 +721,7 @@ namespace GalroRa.Modbus
             {
                 int i1 = 0;
                 // читаем из порта
-                i1 = _ComPort.Read(ReplayPacket, n, l);
+                i1 = _ComPort.Read(ReplyPacket, n, l);
 
                 // обновляем переменные
                 n += i1;
@@ -732,9 +732,9 @@ namespace GalroRa.Modbus
                 if (n == ModbusConstants.MB_RTU_EXCEPTION_REPLY_LEN)
                 {
                     // проверится ли получена ошибка
-                    if (ModbusCore.IsRtuException(ReplayPacket, CmdData.Id))
+                    if (ModbusCore.IsRtuException(ReplyPacket, CmdData.Id))
                     {
-                        throw new ModbusExceptionException(string.Format("Device return EXCEPTION code #{0}", ReplayPacket[ModbusConstants.MB_RTU_EXCEPTION_CODE_POS]), (int)ReplayPacket[2]);
+                        throw new ModbusExceptionException(string.Format("Device return EXCEPTION code #{0}", ReplyPacket[ModbusConstants.MB_RTU_EXCEPTION_CODE_POS]), (int)ReplyPacket[2]);
                     }
                 }
             }
@@ -744,16 +744,16 @@ namespace GalroRa.Modbus
             _LastReplyReadTime = (int)dif.TotalMilliseconds;
 
             // сохраняем ответ для диагностики
-            _LastReply = new byte[ReplayPacket.Length];
-            ReplayPacket.CopyTo(_LastReply, 0);
+            _LastReply = new byte[ReplyPacket.Length];
+            ReplyPacket.CopyTo(_LastReply, 0);
 
             // контроль длины и целостности данных
-            ModbusCore.CheckRtuReply(ReplayPacket, ReplyLen, _DeviceId, CmdData.Id);
+            ModbusCore.CheckRtuReply(ReplyPacket, ReplyLen, _DeviceId, CmdData.Id);
 
             // парсим ответ
             for (int j = 0; j < CmdData.ReplyLength; j++)
             {
-                CmdData.ReplyData[j] = ReplayPacket[j];
+                CmdData.ReplyData[j] = ReplyPacket[j];
             }
         }
 
@@ -779,7 +779,7 @@ namespace GalroRa.Modbus
 
             // формируем запрос
             byte[] rtuRequest = new byte[ReqLen];
-            byte[] ReplayPacket = new byte[ReplyLength];
+            byte[] ReplyPacket = new byte[ReplyLength];
             int i = 0;
             foreach (byte by in CmdData.RequestData)
             {
@@ -814,7 +814,7 @@ namespace GalroRa.Modbus
 
                 int i1 = 0;
                 // читаем из порта
-                i1 = _ComPort.Read(ReplayPacket, n, l);
+                i1 = _ComPort.Read(ReplyPacket, n, l);
 
                 // обновляем переменные
                 n += i1;
@@ -823,9 +823,9 @@ namespace GalroRa.Modbus
                 if (n == ModbusConstants.MB_RTU_EXCEPTION_REPLY_LEN)
                 {
                     // проверится ли получена ошибка
-                    if (ModbusCore.IsRtuException(ReplayPacket, CmdData.Id))
+                    if (ModbusCore.IsRtuException(ReplyPacket, CmdData.Id))
                     {
-                        throw new ModbusExceptionException(string.Format("Device return EXCEPTION code #{0}", ReplayPacket[ModbusConstants.MB_RTU_EXCEPTION_CODE_POS]), (int)ReplayPacket[2]);
+                        throw new ModbusExceptionException(string.Format("Device return EXCEPTION code #{0}", ReplyPacket[ModbusConstants.MB_RTU_EXCEPTION_CODE_POS]), (int)ReplyPacket[2]);
                     }
                 }
             }
@@ -833,16 +833,16 @@ namespace GalroRa.Modbus
             _LastReplyReadTime = (int)dif.TotalMilliseconds;
 
             // сохраняем ответ для диагностики
-            _LastReply = new byte[ReplayPacket.Length];
-            ReplayPacket.CopyTo(_LastReply, 0);
+            _LastReply = new byte[ReplyPacket.Length];
+            ReplyPacket.CopyTo(_LastReply, 0);
 
             // контроль длины и целостности данных
-            ModbusCore.CheckRtuReply(ReplayPacket, ReplyLength, _DeviceId, CmdData.Id);
+            ModbusCore.CheckRtuReply(ReplyPacket, ReplyLength, _DeviceId, CmdData.Id);
 
             // парсим ответ
             for (int j = 0; j < CmdData.ReplyLength; j++)
             {
-                CmdData.ReplyData[j] = ReplayPacket[j];
+                CmdData.ReplyData[j] = ReplyPacket[j];
             }
 
         }

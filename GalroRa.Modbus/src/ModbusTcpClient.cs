@@ -1092,7 +1092,7 @@ namespace GalroRa.Modbus
 			this._LastReplyLen = ReplyLength;
 
 			byte[] RequestPacket = new byte[reqLen];
-			byte[] ReplayPacket = new byte[ReplyLength];
+			byte[] ReplyPacket = new byte[ReplyLength];
 
 			// Update request id
 			this._RequestId++;
@@ -1142,7 +1142,7 @@ namespace GalroRa.Modbus
 				// the timeout task.
 				cancellationToken.ThrowIfCancellationRequested();
 
-				var replyData = new ArraySegment<byte>(ReplayPacket, Offset, BytesToRead);
+				var replyData = new ArraySegment<byte>(ReplyPacket, Offset, BytesToRead);
 				var readTask = this._Client.ReceiveAsync(replyData, SocketFlags.None);
 
 				// Socket.ReceiveTimeout does not apply to async receives, so the same value is
@@ -1177,18 +1177,18 @@ namespace GalroRa.Modbus
 					}
 				}
 			}
-			while (Offset != ReplyLength && (Offset != ModbusConstants.MB_TCP_EXCEPTION_REPLY_LEN || !ModbusCore.IsTcpException(ReplayPacket, this._RequestId, CmdData.Id)));
+			while (Offset != ReplyLength && (Offset != ModbusConstants.MB_TCP_EXCEPTION_REPLY_LEN || !ModbusCore.IsTcpException(ReplyPacket, this._RequestId, CmdData.Id)));
 
-			if (Offset == ModbusConstants.MB_TCP_EXCEPTION_REPLY_LEN && ModbusCore.IsTcpException(ReplayPacket, this._RequestId, CmdData.Id))
+			if (Offset == ModbusConstants.MB_TCP_EXCEPTION_REPLY_LEN && ModbusCore.IsTcpException(ReplyPacket, this._RequestId, CmdData.Id))
 			{
 				// update values to instance bound
 				this._LastReply = new byte[Offset];
 				for (int i = 0; i < Offset; i++)
 				{
-					this._LastReply[i] = ReplayPacket[i];
+					this._LastReply[i] = ReplyPacket[i];
 				}
 
-				throw new ModbusExceptionException(string.Format("Device return EXCEPTION code #{0}", ReplayPacket[ModbusConstants.MB_TCP_EXCEPTION_CODE_POS]), ReplayPacket[8]);
+				throw new ModbusExceptionException(string.Format("Device return EXCEPTION code #{0}", ReplyPacket[ModbusConstants.MB_TCP_EXCEPTION_CODE_POS]), ReplyPacket[8]);
 			}
 
 			// stop time and save in instance
@@ -1196,15 +1196,15 @@ namespace GalroRa.Modbus
 			this._LastReplyReadTime = (int)(replyReadTimeEnd - replyReadTimeBegin).TotalMilliseconds;
 
 			// update values to instance bound
-			this._LastReply = new byte[ReplayPacket.Length];
-			ReplayPacket.CopyTo(this._LastReply, 0);
+			this._LastReply = new byte[ReplyPacket.Length];
+			ReplyPacket.CopyTo(this._LastReply, 0);
 
-			ModbusCore.CheckTcpReply(ReplayPacket, CmdData.ReplyLength, this._RequestId, this.Rtu, CmdData.Id);
+			ModbusCore.CheckTcpReply(ReplyPacket, CmdData.ReplyLength, this._RequestId, this.Rtu, CmdData.Id);
 
 			// Copy the received data into the reply buffer
 			for (int i = 0; i < CmdData.ReplyLength; i++)
 			{
-				CmdData.ReplyData[i] = ReplayPacket[ModbusConstants.MB_TCP_HEADER_LEN + i];
+				CmdData.ReplyData[i] = ReplyPacket[ModbusConstants.MB_TCP_HEADER_LEN + i];
 			}
 		}
 		#endregion // Private methods
