@@ -654,8 +654,8 @@ namespace GalroRa.Modbus
                 // получуем ответ об ошибке, обрабатываем исключение
                 if ((n == 5) && ModbusCore.IsRtuException(receiveData, ModbusConstants.MB_FUNC_EXECUTE_CMD))
                 {
-                    throw new ModbusExceptionException(string.Format("Device return EXCEPTION code #{0}", receiveData[2]),
-                                                        receiveData[2]);
+                    throw new ModbusExceptionException(string.Format("Device return EXCEPTION code #{0}", receiveData[ModbusConstants.MB_RTU_EXCEPTION_CODE_POS]),
+                                                        receiveData[ModbusConstants.MB_RTU_EXCEPTION_CODE_POS]);
                 }
             }
 
@@ -734,7 +734,7 @@ namespace GalroRa.Modbus
                     // проверится ли получена ошибка
                     if (ModbusCore.IsRtuException(ReplyPacket, CmdData.Id))
                     {
-                        throw new ModbusExceptionException(string.Format("Device return EXCEPTION code #{0}", ReplyPacket[ModbusConstants.MB_RTU_EXCEPTION_CODE_POS]), (int)ReplyPacket[2]);
+                        throw new ModbusExceptionException(string.Format("Device return EXCEPTION code #{0}", ReplyPacket[ModbusConstants.MB_RTU_EXCEPTION_CODE_POS]), ReplyPacket[ModbusConstants.MB_RTU_EXCEPTION_CODE_POS]);
                     }
                 }
             }
@@ -825,7 +825,7 @@ namespace GalroRa.Modbus
                     // проверится ли получена ошибка
                     if (ModbusCore.IsRtuException(ReplyPacket, CmdData.Id))
                     {
-                        throw new ModbusExceptionException(string.Format("Device return EXCEPTION code #{0}", ReplyPacket[ModbusConstants.MB_RTU_EXCEPTION_CODE_POS]), (int)ReplyPacket[2]);
+                        throw new ModbusExceptionException(string.Format("Device return EXCEPTION code #{0}", ReplyPacket[ModbusConstants.MB_RTU_EXCEPTION_CODE_POS]), ReplyPacket[ModbusConstants.MB_RTU_EXCEPTION_CODE_POS]);
                     }
                 }
             }

@@ -947,7 +947,7 @@ namespace GalroRa.Modbus
 			// function byte.
 			if (ModbusCore.IsTcpException(replyArr, this._RequestId, CmdData.Id))
 			{
-				throw new ModbusExceptionException(string.Format("Device return EXCEPTION code #{0}", replyArr[8]), replyArr[8]);
+				throw new ModbusExceptionException(string.Format("Device return EXCEPTION code #{0}", replyArr[ModbusConstants.MB_TCP_EXCEPTION_CODE_POS]), replyArr[ModbusConstants.MB_TCP_EXCEPTION_CODE_POS]);
 			}
 
 			ModbusCore.CheckTcpReply(replyArr, PayloadLen, this._RequestId, this.Rtu, CmdData.Id);
@@ -1052,7 +1052,7 @@ namespace GalroRa.Modbus
 				}
 
 				// Exception replies skip the timing update, so LastReplyReadTime stays 0 for them.
-				throw new ModbusExceptionException(string.Format("Device return EXCEPTION code #{0}", repArr[ModbusConstants.MB_TCP_EXCEPTION_CODE_POS]), repArr[8]);
+				throw new ModbusExceptionException(string.Format("Device return EXCEPTION code #{0}", repArr[ModbusConstants.MB_TCP_EXCEPTION_CODE_POS]), repArr[ModbusConstants.MB_TCP_EXCEPTION_CODE_POS]);
 			}
 
 			// stop time and save in instance
@@ -1188,7 +1188,7 @@ namespace GalroRa.Modbus
 					this._LastReply[i] = ReplyPacket[i];
 				}
 
-				throw new ModbusExceptionException(string.Format("Device return EXCEPTION code #{0}", ReplyPacket[ModbusConstants.MB_TCP_EXCEPTION_CODE_POS]), ReplyPacket[8]);
+				throw new ModbusExceptionException(string.Format("Device return EXCEPTION code #{0}", ReplyPacket[ModbusConstants.MB_TCP_EXCEPTION_CODE_POS]), ReplyPacket[ModbusConstants.MB_TCP_EXCEPTION_CODE_POS]);
 			}
 
 			// stop time and save in instance
