@@ -652,7 +652,7 @@ namespace GalroRa.Modbus
                 }
 
                 // получуем ответ об ошибке, обрабатываем исключение
-                if ((n == 5) && ModbusCore.IsRtuException(receiveData, ModbusConstants.MB_FUNC_EXECUTE_CMD))
+                if ((n == ModbusConstants.MB_RTU_EXCEPTION_REPLY_LEN) && ModbusCore.IsRtuException(receiveData, ModbusConstants.MB_FUNC_EXECUTE_CMD))
                 {
                     throw new ModbusExceptionException(string.Format("Device return EXCEPTION code #{0}", receiveData[ModbusConstants.MB_RTU_EXCEPTION_CODE_POS]),
                                                         receiveData[ModbusConstants.MB_RTU_EXCEPTION_CODE_POS]);

@@ -860,7 +860,7 @@ namespace GalroRa.Modbus
 
 			// The expected reply length is unknown here, so the buffer is sized for the largest
 			// payload plus the header.
-			int replyLen = ModbusConstants.MB_MAX_DATA_LEN + 6;
+			int replyLen = ModbusConstants.MB_MAX_DATA_LEN + HeaderLength;
 
 			byte[] replyArr = new byte[replyLen];
 
@@ -896,7 +896,7 @@ namespace GalroRa.Modbus
 
 			int RecvTotal = 0;
 			// The header is read first because its length field decides how many bytes follow.
-			int BytesToRead = 6;
+			int BytesToRead = HeaderLength;
 			int BytesToReadTotal = BytesToRead;
 
 			int RecvBytes = 0;
@@ -921,7 +921,7 @@ namespace GalroRa.Modbus
 				throw new InvalidOperationException(string.Format("Device return unexpected data length: {0}", PayloadLen));
 			}
 
-			int ReplyLength = PayloadLen + 6;
+			int ReplyLength = PayloadLen + HeaderLength;
 			this._LastReplyLen = ReplyLength;
 
 			// Reads the remaining payload into the same buffer after the header bytes already
