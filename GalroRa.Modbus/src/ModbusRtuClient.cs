@@ -357,14 +357,14 @@ namespace GalroRa.Modbus
             List<float> values = new List<float>();
 
             // Each float takes two registers, so twice Count registers are requested.
-            ModbusCmdData i = ModbusCore.BuildBatchReadRequestData(_DeviceId, RegStartAddr, Count * 2);     // формируем запрос
-            SendRequestAndGetReply(i);                                                          // отправляем запрос (rtu модбас протокол, блокирующий метод, синхронный)
-            ModbusCore.ParseReply(i);                                                          // парсим ответ
+            ModbusCmdData CmdData = ModbusCore.BuildBatchReadRequestData(_DeviceId, RegStartAddr, Count * 2);     // формируем запрос
+            SendRequestAndGetReply(CmdData);                                                          // отправляем запрос (rtu модбас протокол, блокирующий метод, синхронный)
+            ModbusCore.ParseReply(CmdData);                                                          // парсим ответ
             // The values are consumed in pairs. Pair order matches the single float read, with the
             // high word first.
-            for (int n = 0; n < i.ReadBatchValues.Count; n += 2)
+            for (int n = 0; n < CmdData.ReadBatchValues.Count; n += 2)
             {
-                UInt32 u = (UInt32)((i.ReadBatchValues[n] << 16) | (i.ReadBatchValues[n + 1] & 0xFFFF));
+                UInt32 u = (UInt32)((CmdData.ReadBatchValues[n] << 16) | (CmdData.ReadBatchValues[n + 1] & 0xFFFF));
                 values.Add(FloatCast.Int2Float(u, Format));
             }
             return values;
@@ -719,13 +719,13 @@ namespace GalroRa.Modbus
             int n = 0;              // указатель в буфере приема
             while (n < ReplyLen)
             {
-                int i1 = 0;
+                int ReadCount = 0;
                 // читаем из порта
-                i1 = _ComPort.Read(ReplyPacket, n, l);
+                ReadCount = _ComPort.Read(ReplyPacket, n, l);
 
                 // обновляем переменные
-                n += i1;
-                l -= i1;
+                n += ReadCount;
+                l -= ReadCount;
                 // An exception reply is shorter than a normal one. It is recognised when exactly
                 // MB_RTU_EXCEPTION_REPLY_LEN bytes have been received. If that happens, the loop
                 // stops waiting for the full expected length.
@@ -812,13 +812,13 @@ namespace GalroRa.Modbus
                 // returns.
                 cancellationToken.ThrowIfCancellationRequested();
 
-                int i1 = 0;
+                int ReadCount = 0;
                 // читаем из порта
-                i1 = _ComPort.Read(ReplyPacket, n, l);
+                ReadCount = _ComPort.Read(ReplyPacket, n, l);
 
                 // обновляем переменные
-                n += i1;
-                l -= i1;
+                n += ReadCount;
+                l -= ReadCount;
                 // The exception reply is detected the same way as in the synchronous path.
                 if (n == ModbusConstants.MB_RTU_EXCEPTION_REPLY_LEN)
                 {
