@@ -307,8 +307,6 @@ namespace GalroRa.Modbus
         /// </summary>
         public List<int> ReadBatchRegisters(int RegStartAddr, int Count)
         {
-            List<int> values = new List<int>();
-
             // очистка временных буферов
             _LastReply = null;
             _LastRequest = null;
@@ -333,8 +331,6 @@ namespace GalroRa.Modbus
         /// </summary>
         public async Task<List<int>> ReadBatchRegistersAsync(int RegStartAddr, int Count, CancellationToken cancellationToken)
         {
-            List<int> values = new List<int>();
-
             // очистка временных буферов
             _LastReply = null;
             _LastRequest = null;

@@ -470,8 +470,6 @@ namespace GalroRa.Modbus
 			this._LastReply = null;
 			this._LastRequest = null;
 
-			var Values = new List<int>();
-
 			var CmdData = ModbusCore.BuildBatchReadRequestData(this.Rtu, RegStartAddr, Count);
 
 			// Send/Recieve data
@@ -510,8 +508,6 @@ namespace GalroRa.Modbus
 		{
 			this._LastReply = null;
 			this._LastRequest = null;
-
-			var Values = new List<int>();
 
 			ModbusCmdData CmdData = ModbusCore.BuildBatchReadRequestData(this.Rtu, RegStartAddr, Count);
 
