@@ -160,7 +160,7 @@ namespace GalroRa.Modbus
 			{
 				// The literal-address branch avoids a DNS lookup; host names go through the string
 				// overload, which resolves them.
-				var ep = new IPEndPoint(IPAddress.Parse(this.DevAddr), this.Port);
+				var ep = new IPEndPoint(ip, this.Port);
 				res = this._Client.BeginConnect(ep, null, null);
 			}
 			else
