@@ -337,7 +337,7 @@ namespace GalroRa.Modbus
 		/// <param name="RegAddr">Register address</param>
 		/// <returns>16-bit value representation from requested register</returns>
 		/// <exception cref="System.ArgumentException">Register address must be in range 0..65535</exception>
-		/// <exception cref="ModbusException">Modbus server was sent error code in response</exception>
+		/// <exception cref="ModbusExceptionException">Modbus server was sent error code in response</exception>
 		public int ReadRegister(int RegAddr)
 		{
 			this._LastReply = null;
@@ -362,7 +362,7 @@ namespace GalroRa.Modbus
 		/// <param name="RegAddr">Register address</param>
 		/// <returns>16-bit value representation from requested register</returns>
 		/// <exception cref="System.ArgumentException">Register address must be in range 0..65535</exception>
-		/// <exception cref="ModbusException">Modbus server was sent error code in response</exception>
+		/// <exception cref="ModbusExceptionException">Modbus server was sent error code in response</exception>
 		public async Task<int> ReadRegisterAsync(int RegAddr)
 		{
 			var cts = new CancellationTokenSource();
@@ -376,7 +376,7 @@ namespace GalroRa.Modbus
 		/// <param name="RegAddr">Register address</param>
 		/// <returns>16-bit value representation from requested register</returns>
 		/// <exception cref="System.ArgumentException">Register address must be in range 0..65535</exception>
-		/// <exception cref="ModbusException">Modbus server was sent error code in response</exception>
+		/// <exception cref="ModbusExceptionException">Modbus server was sent error code in response</exception>
 		public async Task<int> ReadRegisterAsync(int RegAddr, CancellationToken cancellationToken)
 		{
 			this._LastReply = null;
@@ -400,7 +400,7 @@ namespace GalroRa.Modbus
 		/// <param name="Format">Float binary format</param>
 		/// <returns>32-bit value representation from requested register</returns>
 		/// <exception cref="System.ArgumentException">Register address must be in range 0..65535</exception>
-		/// <exception cref="ModbusException">Modbus server was sent error code in response</exception>
+		/// <exception cref="ModbusExceptionException">Modbus server was sent error code in response</exception>
 		public float ReadRegister(int RegAddr, FloatValueFormat Format)
 		{
 			this._LastReply = null;
@@ -425,7 +425,7 @@ namespace GalroRa.Modbus
 		/// <param name="Format">Float binary format</param>
 		/// <returns>32-bit value representation from requested register</returns>
 		/// <exception cref="System.ArgumentException">Register address must be in range 0..65535</exception>
-		/// <exception cref="ModbusException">Modbus server was sent error code in response</exception>
+		/// <exception cref="ModbusExceptionException">Modbus server was sent error code in response</exception>
 		public async Task<float> ReadRegisterAsync(int RegAddr, FloatValueFormat Format)
 		{
 			var cts = new CancellationTokenSource();
@@ -440,7 +440,7 @@ namespace GalroRa.Modbus
 		/// <param name="Format">Float binary format</param>
 		/// <returns>32-bit value representation from requested register</returns>
 		/// <exception cref="System.ArgumentException">Register address must be in range 0..65535</exception>
-		/// <exception cref="ModbusException">Modbus server was sent error code in response</exception>
+		/// <exception cref="ModbusExceptionException">Modbus server was sent error code in response</exception>
 		public async Task<float> ReadRegisterAsync(int RegAddr, FloatValueFormat Format, CancellationToken cancellationToken)
 		{
 			this._LastReply = null;
@@ -464,7 +464,7 @@ namespace GalroRa.Modbus
 		/// <param name="Count">Registers count</param>
 		/// <returns>List of values in integer representations</returns>
 		/// <exception cref="System.ArgumentException">If RegStartAddr or Count is invalid.</exception>
-		/// <exception cref="ModbusException">Modbus server was sent error code in response</exception>
+		/// <exception cref="ModbusExceptionException">Modbus server was sent error code in response</exception>
 		public List<int> ReadBatchRegisters(Int32 RegStartAddr, Int32 Count)
 		{
 			this._LastReply = null;
@@ -488,7 +488,7 @@ namespace GalroRa.Modbus
 		/// <param name="Count">Registers count</param>
 		/// <returns>List of values in integer representations</returns>
 		/// <exception cref="System.ArgumentException">If RegStartAddr or Count is invalid.</exception>
-		/// <exception cref="ModbusException">Modbus server was sent error code in response</exception>
+		/// <exception cref="ModbusExceptionException">Modbus server was sent error code in response</exception>
 		public async Task<List<int>> ReadBatchRegistersAsync(Int32 RegStartAddr, Int32 Count)
 		{
 			var cts = new CancellationTokenSource();
@@ -503,7 +503,7 @@ namespace GalroRa.Modbus
 		/// <param name="Count">Registers count</param>
 		/// <returns>List of values in integer representations</returns>
 		/// <exception cref="System.ArgumentException">If RegStartAddr or Count is invalid.</exception>
-		/// <exception cref="ModbusException">Modbus server was sent error code in response</exception>
+		/// <exception cref="ModbusExceptionException">Modbus server was sent error code in response</exception>
 		public async Task<List<int>> ReadBatchRegistersAsync(Int32 RegStartAddr, Int32 Count, CancellationToken cancellationToken)
 		{
 			this._LastReply = null;
@@ -528,7 +528,7 @@ namespace GalroRa.Modbus
 		/// <param name="Format">Float binary format</param>
 		/// <returns>List of 32-bit values floating point representations</returns>
 		/// <exception cref="System.ArgumentException">If RegStartAddr or Count is invalid.</exception>
-		/// <exception cref="ModbusException">Modbus server was sent error code in response</exception>
+		/// <exception cref="ModbusExceptionException">Modbus server was sent error code in response</exception>
 		public List<float> ReadBatchRegisters(Int32 RegStartAddr, Int32 Count, FloatValueFormat Format)
 		{
 			this._LastReply = null;
@@ -564,7 +564,7 @@ namespace GalroRa.Modbus
 		/// <param name="Format">Float binary format</param>
 		/// <returns>List of 32-bit values floating point representations</returns>
 		/// <exception cref="System.ArgumentException">If RegStartAddr or Count is invalid.</exception>
-		/// <exception cref="ModbusException">Modbus server was sent error code in response</exception>
+		/// <exception cref="ModbusExceptionException">Modbus server was sent error code in response</exception>
 		public async Task<List<float>> ReadBatchRegistersAsync(Int32 RegStartAddr, Int32 Count, FloatValueFormat Format)
 		{
 			var cts = new CancellationTokenSource();
@@ -580,7 +580,7 @@ namespace GalroRa.Modbus
 		/// <param name="Format">Float binary format</param>
 		/// <returns>List of 32-bit values floating point representations</returns>
 		/// <exception cref="System.ArgumentException">If RegStartAddr or Count is invalid.</exception>
-		/// <exception cref="ModbusException">Modbus server was sent error code in response</exception>
+		/// <exception cref="ModbusExceptionException">Modbus server was sent error code in response</exception>
 		public async Task<List<float>> ReadBatchRegistersAsync(Int32 RegStartAddr, Int32 Count, FloatValueFormat Format, CancellationToken cancellationToken)
 		{
 			this._LastReply = null;
@@ -615,7 +615,7 @@ namespace GalroRa.Modbus
 		/// <param name="RegAddr">Register address</param>
 		/// <param name="Value">16-bit integer representation source value</param>
 		/// <exception cref="System.ArgumentException">Register address or value is invalid</exception>
-		/// <exception cref="ModbusException">Modbus server was sent error code in response</exception>
+		/// <exception cref="ModbusExceptionException">Modbus server was sent error code in response</exception>
 		public void WriteRegister(Int32 RegAddr, Int32 Value)
 		{
 			this._LastReply = null;
@@ -633,7 +633,7 @@ namespace GalroRa.Modbus
 		/// <param name="RegAddr">Register address</param>
 		/// <param name="Value">16-bit integer representation source value</param>
 		/// <exception cref="System.ArgumentException">Register address or value is invalid</exception>
-		/// <exception cref="ModbusException">Modbus server was sent error code in response</exception>
+		/// <exception cref="ModbusExceptionException">Modbus server was sent error code in response</exception>
 		public async Task WriteRegisterAsync(Int32 RegAddr, Int32 Value)
 		{
 			var cts = new CancellationTokenSource();
@@ -647,7 +647,7 @@ namespace GalroRa.Modbus
 		/// <param name="RegAddr">Register address</param>
 		/// <param name="Value">16-bit integer representation source value</param>
 		/// <exception cref="System.ArgumentException">Register address or value is invalid</exception>
-		/// <exception cref="ModbusException">Modbus server was sent error code in response</exception>
+		/// <exception cref="ModbusExceptionException">Modbus server was sent error code in response</exception>
 		public async Task WriteRegisterAsync(Int32 RegAddr, Int32 Value, CancellationToken token)
 		{
 			this._LastReply = null;
@@ -665,7 +665,7 @@ namespace GalroRa.Modbus
 		/// <param name="RegStartAddr">First register address</param>
 		/// <param name="Values">16-bit integer representation source values</param>
 		/// <exception cref="System.ArgumentException">Register address or values list is invalid</exception>
-		/// <exception cref="ModbusException">Modbus server was sent error code in response</exception>
+		/// <exception cref="ModbusExceptionException">Modbus server was sent error code in response</exception>
 		public void WriteBatchRegister(Int32 RegStartAddr, List<int> Values)
 		{
 			// Unlike the other writes, this one does not clear LastRequest and LastReply first;
@@ -682,7 +682,7 @@ namespace GalroRa.Modbus
 		/// <param name="RegStartAddr">First register address</param>
 		/// <param name="Values">16-bit integer representation source values</param>
 		/// <exception cref="System.ArgumentException">Register address or values list is invalid</exception>
-		/// <exception cref="ModbusException">Modbus server was sent error code in response</exception>
+		/// <exception cref="ModbusExceptionException">Modbus server was sent error code in response</exception>
 		public async Task WriteBatchRegisterAsync(Int32 RegStartAddr, List<int> Values)
 		{
 			var cts = new CancellationTokenSource();
@@ -696,7 +696,7 @@ namespace GalroRa.Modbus
 		/// <param name="RegStartAddr">First register address</param>
 		/// <param name="Values">16-bit integer representation source values</param>
 		/// <exception cref="System.ArgumentException">Register address or values list is invalid</exception>
-		/// <exception cref="ModbusException">Modbus server was sent error code in response</exception>
+		/// <exception cref="ModbusExceptionException">Modbus server was sent error code in response</exception>
 		public async Task WriteBatchRegisterAsync(Int32 RegStartAddr, List<int> Values, CancellationToken token)
 		{
 			var CmdData = ModbusCore.BuildBatchWriteRequestData(this.Rtu, RegStartAddr, Values);
@@ -712,7 +712,7 @@ namespace GalroRa.Modbus
 		/// <param name="Value">32-bit integer representation source value</param>
 		/// <param name="Format">Floating point format</param>
 		/// <exception cref="System.ArgumentException">Register address or value is invalid</exception>
-		/// <exception cref="ModbusException">Modbus server was sent error code in response</exception>
+		/// <exception cref="ModbusExceptionException">Modbus server was sent error code in response</exception>
 		public void WriteRegister(Int32 RegAddr, Single Value, FloatValueFormat Format)
 		{
 			this._LastReply = null;
@@ -736,7 +736,7 @@ namespace GalroRa.Modbus
 		/// <param name="Value">32-bit integer representation source value</param>
 		/// <param name="Format">Floating point format</param>
 		/// <exception cref="System.ArgumentException">Register address or value is invalid</exception>
-		/// <exception cref="ModbusException">Modbus server was sent error code in response</exception>
+		/// <exception cref="ModbusExceptionException">Modbus server was sent error code in response</exception>
 		public async Task WriteRegisterAsync(Int32 RegAddr, Single Value, FloatValueFormat Format)
 		{
 			var cts = new CancellationTokenSource();
@@ -751,7 +751,7 @@ namespace GalroRa.Modbus
 		/// <param name="Value">32-bit integer representation source value</param>
 		/// <param name="Format">Floating point format</param>
 		/// <exception cref="System.ArgumentException">Register address or value is invalid</exception>
-		/// <exception cref="ModbusException">Modbus server was sent error code in response</exception>
+		/// <exception cref="ModbusExceptionException">Modbus server was sent error code in response</exception>
 		public async Task WriteRegisterAsync(Int32 RegAddr, Single Value, FloatValueFormat Format, CancellationToken token)
 		{
 			this._LastReply = null;
@@ -774,7 +774,7 @@ namespace GalroRa.Modbus
 		/// <param name="Format">Floating point format</param>
 		/// <exception cref="System.ArgumentException">Register address or value is invalid</exception>
 		/// <exception cref="System.ArgumentException">Register address or values list is invalid</exception>
-		/// <exception cref="ModbusException">Modbus server was sent error code in response</exception>
+		/// <exception cref="ModbusExceptionException">Modbus server was sent error code in response</exception>
 		public void WriteBatchRegister(Int32 RegStartAddr, List<Single> Values, FloatValueFormat Format)
 		{
 			// Each float becomes two registers, high word first, so the batch holds 2 ×
@@ -801,7 +801,7 @@ namespace GalroRa.Modbus
 		/// <param name="Format">Floating point format</param>
 		/// <exception cref="System.ArgumentException">Register address or value is invalid</exception>
 		/// <exception cref="System.ArgumentException">Register address or values list is invalid</exception>
-		/// <exception cref="ModbusException">Modbus server was sent error code in response</exception>
+		/// <exception cref="ModbusExceptionException">Modbus server was sent error code in response</exception>
 		public async Task WriteBatchRegisterAsync(Int32 RegStartAddr, List<Single> Values, FloatValueFormat Format)
 		{
 			var cts = new CancellationTokenSource();
@@ -817,7 +817,7 @@ namespace GalroRa.Modbus
 		/// <param name="Format">Floating point format</param>
 		/// <exception cref="System.ArgumentException">Register address or value is invalid</exception>
 		/// <exception cref="System.ArgumentException">Register address or values list is invalid</exception>
-		/// <exception cref="ModbusException">Modbus server was sent error code in response</exception>
+		/// <exception cref="ModbusExceptionException">Modbus server was sent error code in response</exception>
 		public async Task WriteBatchRegisterAsync(Int32 RegStartAddr, List<Single> Values, FloatValueFormat Format, CancellationToken token)
 		{
 			var v = new List<int>();
