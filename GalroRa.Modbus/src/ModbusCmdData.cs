@@ -14,7 +14,7 @@ namespace GalroRa.Modbus
         public const int MB_CMD_BUFFER_LEN = 256;
 
         /// <summary>
-        /// ID устройства.
+        /// Код функции Modbus.
         /// </summary>
         public byte Id { get; set; }
 
