@@ -780,10 +780,10 @@ namespace GalroRa.WRTUDevice
 
             // Append feature flags 
             XElement FeaturesElm = new XElement("Features");
-            LastProcessingFieldName = "Features.FeatersFlags";
+            LastProcessingFieldName = "Features.FeatureFlags";
             // Saved as the decimal text of the 64-bit flag word, which is what UInt64.Parse in
             // LoadFromXML expects.
-            FeaturesElm.Add(new XElement("Flags", this.Features.FeatersFlags));
+            FeaturesElm.Add(new XElement("Flags", this.Features.FeatureFlags));
 
             // Append contact info
             XElement ContactsElm = new XElement("Contacts");

@@ -8,16 +8,16 @@ namespace GalroRa.WRTUDevice
     /// </summary>
     public class FirmwareFeatures
     {
-        public ulong FeatersFlags;
+        public ulong FeatureFlags;
 
         public FirmwareFeatures()
         {
-            FeatersFlags = 0;
+            FeatureFlags = 0;
         }
 
         public FirmwareFeatures(UInt64 Flags)
         {
-            FeatersFlags = Flags;
+            FeatureFlags = Flags;
         }
 
         /// <summary>
@@ -26,7 +26,7 @@ namespace GalroRa.WRTUDevice
         /// </summary>
         public void Parse(byte[] RawData, int Offset)
         {
-            FeatersFlags = (uint)Utils.GetInt32(RawData, Offset + 1);
+            FeatureFlags = (uint)Utils.GetInt32(RawData, Offset + 1);
         }
     }
 }

@@ -983,7 +983,7 @@ namespace GalroRa.WRTUDevice
         {
             // Only the low 32 bits of the 64-bit flags are sent, as four big-endian bytes after a
             // fixed 1. For example, 0x00000105 is sent as 00 00 01 05.
-            ulong flags = ff.FeatersFlags;
+            ulong flags = ff.FeatureFlags;
 
             List<byte> list = new List<byte>
             {

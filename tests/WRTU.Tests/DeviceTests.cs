@@ -42,7 +42,7 @@ namespace WRTU.Tests
 			cfg.SmtpCfg.Port = 587;
 			cfg.DataPushingCfg.IsEnabled = true;
 			cfg.DataPushingCfg.Login = "station7";
-			cfg.Features.FeatersFlags = 0x105;
+			cfg.Features.FeatureFlags = 0x105;
 			cfg.Uart1Cfg.Baudrate = 19200;
 			cfg.Rs485Cfg.Parity = 2;
 			cfg.ApnCfg.Server = "apn.example";
