@@ -216,9 +216,10 @@ namespace GalroRa.WRTUDevice
                 DeviceInfo.ModGateWakeUpPeriod = GetNumberValue(DevInfoElm, "ModGateWakeUpPeriod", DeviceInfo.ModGateWakeUpPeriod);
             }
 
+            // The file keeps the element name Rs223Rs485BridgeModeEnabled (RS-232/RS-485 bridge).
             if (DevInfoElm.Descendants("Rs223Rs485BridgeModeEnabled").Count() > 0)
             {
-                DeviceInfo.Rs223Rs485BridgeModeEnabled = GetNumberValue(DevInfoElm, "Rs223Rs485BridgeModeEnabled", DeviceInfo.Rs223Rs485BridgeModeEnabled);
+                DeviceInfo.Rs232Rs485BridgeModeEnabled = GetNumberValue(DevInfoElm, "Rs223Rs485BridgeModeEnabled", DeviceInfo.Rs232Rs485BridgeModeEnabled);
             }
 
             // Load SMTP settings
@@ -673,8 +674,8 @@ namespace GalroRa.WRTUDevice
             LastProcessingFieldName = "DeviceInfo.ModGateWakeUpPeriod";
             DevInfoElm.Add(new XElement("ModGateWakeUpPeriod", this.DeviceInfo.ModGateWakeUpPeriod));
 
-            LastProcessingFieldName = "DeviceInfo.Rs223Rs485BridgeModeEnabled";
-            DevInfoElm.Add(new XElement("Rs223Rs485BridgeModeEnabled", this.DeviceInfo.Rs223Rs485BridgeModeEnabled));
+            LastProcessingFieldName = "DeviceInfo.Rs232Rs485BridgeModeEnabled";
+            DevInfoElm.Add(new XElement("Rs223Rs485BridgeModeEnabled", this.DeviceInfo.Rs232Rs485BridgeModeEnabled));
 
             // Append SMTP configuration element
             XElement SmtpElm = new XElement("SMTP");

@@ -15,7 +15,7 @@ namespace GalroRa.WRTUDevice
         public bool LogTagsAtAlignedTime;
         public int ModbusInterpacketDelay;
         public int ModGateWakeUpPeriod;
-        public bool Rs223Rs485BridgeModeEnabled;
+        public bool Rs232Rs485BridgeModeEnabled;
 
         public DeviceInfo()
         {
@@ -43,7 +43,7 @@ namespace GalroRa.WRTUDevice
             LogTagsAtAlignedTime = RawData[i++] != 0;
             ModbusInterpacketDelay = (RawData[i++] << 8) | RawData[i++];
             ModGateWakeUpPeriod = (RawData[i++] << 24) | (RawData[i++] << 16) | (RawData[i++] << 8) | RawData[i++];
-            Rs223Rs485BridgeModeEnabled = RawData[i++] != 0;
+            Rs232Rs485BridgeModeEnabled = RawData[i++] != 0;
         }
 
         public byte[] ToArray(HardwareId hwId, int firmwareVersion)
@@ -64,7 +64,7 @@ namespace GalroRa.WRTUDevice
             list.Add((byte)(ModGateWakeUpPeriod >> 16));
             list.Add((byte)(ModGateWakeUpPeriod >> 8));
             list.Add((byte)ModGateWakeUpPeriod);
-            list.Add((byte)(Rs223Rs485BridgeModeEnabled ? 1 : 0));
+            list.Add((byte)(Rs232Rs485BridgeModeEnabled ? 1 : 0));
             return list.ToArray();
         }
     }
