@@ -151,7 +151,7 @@ namespace GalroRa.WRTUDevice
 
             // The first byte is the layout revision of this record, not its size; each optional
             // block further down is read only when this value is high enough.
-            byte len = RawData[offset++];
+            byte tagVersion = RawData[offset++];
 
             this.Id = 0;
             this.Id |= ((int)RawData[offset++]) << 8;
@@ -199,35 +199,35 @@ namespace GalroRa.WRTUDevice
             this.mbRegister |= RawData[offset++];
 
             int Counter;
-            // Alarm and scaling blocks also depend on the layout revision, so they get len and
-            // report back the offset just past what they consumed.
-            this.AlarmCfg.Parse(RawData, len, offset, out Counter);
+            // Alarm and scaling blocks also depend on the layout revision, so they get tagVersion
+            // and report back the offset just past what they consumed.
+            this.AlarmCfg.Parse(RawData, tagVersion, offset, out Counter);
             offset = Counter;
 
-            this.ScalingInfo.Parse(RawData, len, offset, out Counter);
+            this.ScalingInfo.Parse(RawData, tagVersion, offset, out Counter);
             offset = Counter;
 
             // Revision 1 records end after the scaling block; the Modbus value type and byte order
             // exist from revision 2.
-            if (len > 1)
+            if (tagVersion > 1)
             {
                 this.mbValueType = RawData[offset++];
                 this.mbValueByteOrder = RawData[offset++];
             }
 
-            if (len > 2)
+            if (tagVersion > 2)
                 this.DisplayOnLcd = RawData[offset++] != 0;
 
             // Revision 5 carries a padding byte after the bitmap flag, which is skipped here; from
             // revision 6 the four alarm bytes take that place instead.
-            if (len >= 5)
+            if (tagVersion >= 5)
             {
                 this.IsBitMapEnabled = RawData[offset++] != 0;
-                if (len == 5)
+                if (tagVersion == 5)
                     offset++;
             }
 
-            if (len >= 6)
+            if (tagVersion >= 6)
             {
                 this.BitMapAlarms = 0;
                 // Big-endian 32-bit mask, e.g. bytes 00 00 01 02 give 0x0102 = 258.
@@ -237,13 +237,13 @@ namespace GalroRa.WRTUDevice
                 this.BitMapAlarms |= RawData[offset++];
             }
 
-            if (len >= 7)
+            if (tagVersion >= 7)
             {
                 this.IsResetOnLog = RawData[offset++] != 0;
                 this.AverageMethod = (GalroRa.WRTUDevice.Constants.AverageMethod)RawData[offset++];
             }
 
-            if( len >= 8)
+            if( tagVersion >= 8)
             {
                 this.SDI12_SensorType = (SDI12SensorType)RawData[offset++];
                 this.SDI12_DeviceAddress = (char)RawData[offset++];
@@ -266,22 +266,22 @@ namespace GalroRa.WRTUDevice
             List<byte> result = new List<byte>();
             // WRTU-L models always get revision 8; for other hardware the firmware number maps to
             // revisions 3 through 7, and firmware 343 and later keeps 8.
-            byte TagCfgLen = 8;
+            byte TagCfgVersion = 8;
             if (hwId != HardwareId.WrtuLCloudgate && hwId != HardwareId.WrtuLCompanion)
             {
                 if (firmwareVersion < 254)
-                    TagCfgLen = 3;
+                    TagCfgVersion = 3;
                 if (firmwareVersion >= 254 && firmwareVersion < 261)
-                    TagCfgLen = 4;
+                    TagCfgVersion = 4;
                 if (firmwareVersion >= 261 && firmwareVersion < 267)
-                    TagCfgLen = 5;
+                    TagCfgVersion = 5;
                 if (firmwareVersion >= 267 && firmwareVersion < 339)
-                    TagCfgLen = 6;
+                    TagCfgVersion = 6;
                 if (firmwareVersion >= 339 && firmwareVersion < 343)
-                    TagCfgLen = 7;
+                    TagCfgVersion = 7;
             }
 
-            result.Add(TagCfgLen);
+            result.Add(TagCfgVersion);
 
             result.Add((byte)(this.Id >> 8));
             result.Add((byte)this.Id);
@@ -319,12 +319,12 @@ namespace GalroRa.WRTUDevice
             result.Add((byte)(this.mbRegister >> 8));
             result.Add((byte)this.mbRegister);
 
-            foreach (var tmp in this.AlarmCfg.ToArray(TagCfgLen))
+            foreach (var tmp in this.AlarmCfg.ToArray(TagCfgVersion))
             {
                 result.Add(tmp);
             }
 
-            foreach (var tmp in this.ScalingInfo.ToArray(TagCfgLen))
+            foreach (var tmp in this.ScalingInfo.ToArray(TagCfgVersion))
             {
                 result.Add(tmp);
             }
@@ -340,7 +340,7 @@ namespace GalroRa.WRTUDevice
                 result.Add((byte)(this.IsBitMapEnabled == true ? 1 : 0));
                 // Firmware 261 to 266 uses revision 5, whose parser expects one padding byte after
                 // the bitmap flag.
-                if(TagCfgLen == 5)
+                if(TagCfgVersion == 5)
                     result.Add((byte)0); //fake to align structure
             }
 
