@@ -198,14 +198,11 @@ namespace GalroRa.WRTUDevice
             this.mbRegister = ((int)RawData[offset++]) << 8;
             this.mbRegister |= RawData[offset++];
 
-            int Counter;
             // Alarm and scaling blocks also depend on the layout revision, so they get tagVersion
             // and report back the offset just past what they consumed.
-            this.AlarmCfg.Parse(RawData, tagVersion, offset, out Counter);
-            offset = Counter;
+            this.AlarmCfg.Parse(RawData, tagVersion, offset, out offset);
 
-            this.ScalingInfo.Parse(RawData, tagVersion, offset, out Counter);
-            offset = Counter;
+            this.ScalingInfo.Parse(RawData, tagVersion, offset, out offset);
 
             // Revision 1 records end after the scaling block; the Modbus value type and byte order
             // exist from revision 2.
