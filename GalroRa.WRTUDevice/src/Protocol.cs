@@ -434,11 +434,11 @@ namespace GalroRa.WRTUDevice
         /// <param name="Message">Message.</param>
         public static byte[] BuildWriteMessageCfgCmd(MessageInfo Message)
         {
-            byte[] contactBytes = Message.ToArray();
+            byte[] messageBytes = Message.ToArray();
             List<byte> list = new List<byte>();
             list.Add((byte)WRTUCommands.WriteMessageInfo);
             list.Add((byte)0x1);
-            foreach (byte b in contactBytes)
+            foreach (byte b in messageBytes)
             {
                 list.Add(b);
             }
@@ -449,16 +449,16 @@ namespace GalroRa.WRTUDevice
         /// Builds the delete message command.
         /// </summary>
         /// <returns>The delete message command.</returns>
-        /// <param name="ContactId">Message identifier.</param>
-        public static byte[] BuildDeleteMessageCmd(int ContactId)
+        /// <param name="MessageId">Message identifier.</param>
+        public static byte[] BuildDeleteMessageCmd(int MessageId)
         {
             List<byte> list = new List<byte>();
 
             list.Add((byte)WRTUCommands.DeleteMessage);
             // The message id is sent as two big-endian bytes, so values above 0xFFFF are
             // truncated.
-            list.Add((byte)(ContactId >> 8));
-            list.Add((byte)(ContactId));
+            list.Add((byte)(MessageId >> 8));
+            list.Add((byte)(MessageId));
             return list.ToArray();
         }
 
