@@ -84,18 +84,18 @@ namespace GalroRa.WRTUDevice.Helpers
         /// </summary>
         public static AlarmCondition TextToAlarmCondition(string AlarmConditionText)
         {
-            AlarmCondition txt = AlarmCondition.WRTU_ALARM_NONE;
+            AlarmCondition ac = AlarmCondition.WRTU_ALARM_NONE;
             switch (AlarmConditionText)
             {
-                case "On Exact Value": txt = AlarmCondition.WRTU_ALARM_EXACT_VALUE; break;
-                case "Value Changed": txt = AlarmCondition.WRTU_ALARM_VALUE_CHANGED; break;
-                case "Low Low": txt = AlarmCondition.WRTU_ALARM_LOLO; break;
-                case "Low": txt = AlarmCondition.WRTU_ALARM_LO; break;
-                case "Normal": txt = AlarmCondition.WRTU_ALARM_NORMAL; break;
-                case "High": txt = AlarmCondition.WRTU_ALARM_HI; break;
-                case "High High": txt = AlarmCondition.WRTU_ALARM_HIHI; break;
+                case "On Exact Value": ac = AlarmCondition.WRTU_ALARM_EXACT_VALUE; break;
+                case "Value Changed": ac = AlarmCondition.WRTU_ALARM_VALUE_CHANGED; break;
+                case "Low Low": ac = AlarmCondition.WRTU_ALARM_LOLO; break;
+                case "Low": ac = AlarmCondition.WRTU_ALARM_LO; break;
+                case "Normal": ac = AlarmCondition.WRTU_ALARM_NORMAL; break;
+                case "High": ac = AlarmCondition.WRTU_ALARM_HI; break;
+                case "High High": ac = AlarmCondition.WRTU_ALARM_HIHI; break;
             }
-            return txt;
+            return ac;
         }
 
         /// <summary>
