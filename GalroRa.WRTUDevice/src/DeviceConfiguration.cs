@@ -447,10 +447,9 @@ namespace GalroRa.WRTUDevice
                 XElement IsResetOnLog = TagItem.Descendants("IsResetOnLog").FirstOrDefault();
                 if (IsResetOnLog != null)
                     tg.IsResetOnLog = Boolean.Parse(IsResetOnLog.Value);
-                // The variable is reused here for the AverageMethod element.
-                IsResetOnLog = TagItem.Descendants("AverageMethod").FirstOrDefault();
-                if (IsResetOnLog != null)
-                    tg.AverageMethod = (Constants.AverageMethod)Enum.Parse(typeof(Constants.AverageMethod), IsResetOnLog.Value);
+                XElement AverageMethodElm = TagItem.Descendants("AverageMethod").FirstOrDefault();
+                if (AverageMethodElm != null)
+                    tg.AverageMethod = (Constants.AverageMethod)Enum.Parse(typeof(Constants.AverageMethod), AverageMethodElm.Value);
 
                 tg.EquationType = Byte.Parse(TagItem.Descendants("EquationType").FirstOrDefault().Value);
                 // Floats are parsed culture-invariant, as TagConfig.ToXML writes them, so the
