@@ -738,7 +738,7 @@ namespace GalroRa.WRTUDevice
             XElement DOStateCfgElm = new XElement("DOStateConfig");
             // Exactly 8 outputs are written, so DOBehaviorOnReboot must have at least 8 entries or
             // this throws. The loader reads back as many as are present.
-            for (int i = 0; i < 8; i++)
+            for (int i = 0; i < DigitalOutputsStateConfig.DO_BOR_COUNT; i++)
             {
                 LastProcessingFieldName = "DOStateItem #" + i;
                 DOStateCfgElm.Add(new XElement("DOStateItem", DOStateCfg.DOBehaviorOnReboot[i].ToString()));
