@@ -1,3 +1,4 @@
+using GalroRa.WRTUDevice.Constants;
 using GalroRa.WRTUDevice.Helpers;
 
 
@@ -22,22 +23,22 @@ namespace GalroRa.WRTUDevice.Configuration
                 string txt = "";
                 switch (CellState)
                 {
-                    case 0: txt = "Idle"; break;
-                    case 1: txt = "Starting TCP Listen Server"; break;
-                    case 2: txt = "Waiting for Incoming Connection"; break;
-                    case 3: txt = "Stopping TCP Listen Server"; break;
-                    case 4: txt = "Starting TCP Client"; break;
-                    case 5: txt = "Stop TCP Client"; break;
-                    case 6: txt = "Opening Cell Data Connection"; break;
-                    case 7: txt = "Closing Cell Data Connection"; break;
-                    case 8: txt = "Turning modem's hardware ON"; break;
-                    case 9: txt = "Turning modem's hardware OFF"; break;
-                    case 10: txt = "Hardware reset of modem"; break;
-                    case 11: txt = "Processing incoming request"; break;
-                    case 12: txt = "Processing alarms"; break;
-                    case 13: txt = "Detecting modem"; break;
-                    case 14: txt = "Software reset of modem"; break;
-                    case 15: txt = "Processing data push"; break;
+                    case CellTaskState.WRTU_COMM_STATE_IDLE: txt = "Idle"; break;
+                    case CellTaskState.WRTU_COMM_STATE_START_SERVER: txt = "Starting TCP Listen Server"; break;
+                    case CellTaskState.WRTU_COMM_STATE_WAIT_CONNECTION: txt = "Waiting for Incoming Connection"; break;
+                    case CellTaskState.WRTU_COMM_STATE_STOP_SERVER: txt = "Stopping TCP Listen Server"; break;
+                    case CellTaskState.WRTU_COMM_STATE_START_CLIENT: txt = "Starting TCP Client"; break;
+                    case CellTaskState.WRTU_COMM_STATE_STOP_CLIENT: txt = "Stop TCP Client"; break;
+                    case CellTaskState.WRTU_COMM_STATE_OPEN: txt = "Opening Cell Data Connection"; break;
+                    case CellTaskState.WRTU_COMM_STATE_CLOSE: txt = "Closing Cell Data Connection"; break;
+                    case CellTaskState.WRTU_COMM_STATE_HARDWARE_ON: txt = "Turning modem's hardware ON"; break;
+                    case CellTaskState.WRTU_COMM_STATE_HARDWARE_OFF: txt = "Turning modem's hardware OFF"; break;
+                    case CellTaskState.WRTU_COMM_STATE_HARDWARE_RESET: txt = "Hardware reset of modem"; break;
+                    case CellTaskState.WRTU_COMM_STATE_PROCESS_REQUEST: txt = "Processing incoming request"; break;
+                    case CellTaskState.WRTU_COMM_STATE_PROCESS_ALARMS: txt = "Processing alarms"; break;
+                    case CellTaskState.WRTU_COMM_STATE_DETECT: txt = "Detecting modem"; break;
+                    case CellTaskState.WRTU_COMM_STATE_SOFTWARE_RESET: txt = "Software reset of modem"; break;
+                    case CellTaskState.WRTU_COMM_STATE_PROCESS_PUSH_DATA: txt = "Processing data push"; break;
                 }
                 return txt;
             }

@@ -1,8 +1,8 @@
 namespace GalroRa.WRTUDevice.Constants
 {
     /// <summary>
-    /// Numeric codes for the cell communication task state. They match the order of the texts in
-    /// WrtuStatistic.CellStateText, so keep both in step.
+    /// Numeric codes for the cell communication task state. WrtuStatistic.CellStateText gives
+    /// their texts.
     /// </summary>
     public class CellTaskState
     {
