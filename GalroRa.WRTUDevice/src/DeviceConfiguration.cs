@@ -1667,8 +1667,8 @@ namespace GalroRa.WRTUDevice
 
         
         /// <summary>
-        /// Uses ContactInfo equality, which is reference equality unless ContactInfo defines its
-        /// own, not an id comparison.
+        /// Uses ContactInfo.Equals (IEquatable), which compares the trimmed first and last names
+        /// ignoring case, not the ids.
         /// </summary>
         public bool IsContactExists(ContactInfo Contact)
         {
