@@ -144,17 +144,17 @@ namespace GalroRa.WRTUDevice
             // are skipped, so a list can be empty. Slot j maps to AlarmCondition j+1.
             for (int j = 0; j < alarmsLength; j++)
             {
-                List<int> Contacts2 = new List<int>();
+                List<int> alarmContacts = new List<int>();
                 for (int k = 0; k < Limits.WRTU_MAX_CONTACTS_PER_ALARM; k++)
                 {
                     int contact = 0;
                     contact = RawData[i++] << 8;
                     contact |= RawData[i++];
                     if (contact != 0xFFFF) // contact unused
-                        Contacts2.Add(contact);
+                        alarmContacts.Add(contact);
                 }
                 AlarmCondition alarmCondition = (AlarmCondition)(byte)(j + 1);
-                Contacts.Add(alarmCondition, Contacts2);
+                Contacts.Add(alarmCondition, alarmContacts);
             }
             Messages = new Dictionary<AlarmCondition, int>();
             // Slots whose message is 0xFFFF get no dictionary entry, so a missing key means no
