@@ -831,7 +831,7 @@ namespace GalroRa.WRTUDevice
             else
             {
                 // to bytes array
-                int recordId = (int)(options.StartRecordId.Value);
+                int recordId = options.StartRecordId.Value;
                 arr[i++] = (byte)0x1;
                 arr[i++] = (byte)(recordId >> 24);
                 arr[i++] = (byte)(recordId >> 16);

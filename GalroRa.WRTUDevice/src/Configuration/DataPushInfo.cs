@@ -50,9 +50,9 @@ namespace GalroRa.WRTUDevice.Configuration
                 }
             }
 
-            ServerResponseErrorCode = (int)((uint)data[idx++] << 8);
+            ServerResponseErrorCode = data[idx++] << 8;
             ServerResponseErrorCode |= data[idx++];
-            ErrorCode = (int)((uint)data[idx++] << 8);
+            ErrorCode = data[idx++] << 8;
             ErrorCode |= data[idx++];
         }
     }
