@@ -216,9 +216,10 @@ namespace GalroRa.WRTUDevice
                 DeviceInfo.ModGateWakeUpPeriod = GetNumberValue(DevInfoElm, "ModGateWakeUpPeriod", DeviceInfo.ModGateWakeUpPeriod);
             }
 
+            // The file keeps the element name Rs223Rs485BridgeModeEnabled (RS-232/RS-485 bridge).
             if (DevInfoElm.Descendants("Rs223Rs485BridgeModeEnabled").Count() > 0)
             {
-                DeviceInfo.Rs223Rs485BridgeModeEnabled = GetNumberValue(DevInfoElm, "Rs223Rs485BridgeModeEnabled", DeviceInfo.Rs223Rs485BridgeModeEnabled);
+                DeviceInfo.Rs232Rs485BridgeModeEnabled = GetNumberValue(DevInfoElm, "Rs223Rs485BridgeModeEnabled", DeviceInfo.Rs232Rs485BridgeModeEnabled);
             }
 
             // Load SMTP settings
@@ -446,10 +447,9 @@ namespace GalroRa.WRTUDevice
                 XElement IsResetOnLog = TagItem.Descendants("IsResetOnLog").FirstOrDefault();
                 if (IsResetOnLog != null)
                     tg.IsResetOnLog = Boolean.Parse(IsResetOnLog.Value);
-                // The variable is reused here for the AverageMethod element.
-                IsResetOnLog = TagItem.Descendants("AverageMethod").FirstOrDefault();
-                if (IsResetOnLog != null)
-                    tg.AverageMethod = (Constants.AverageMethod)Enum.Parse(typeof(Constants.AverageMethod), IsResetOnLog.Value);
+                XElement AverageMethodElm = TagItem.Descendants("AverageMethod").FirstOrDefault();
+                if (AverageMethodElm != null)
+                    tg.AverageMethod = (Constants.AverageMethod)Enum.Parse(typeof(Constants.AverageMethod), AverageMethodElm.Value);
 
                 tg.EquationType = Byte.Parse(TagItem.Descendants("EquationType").FirstOrDefault().Value);
                 // Floats are parsed culture-invariant, as TagConfig.ToXML writes them, so the
@@ -673,8 +673,8 @@ namespace GalroRa.WRTUDevice
             LastProcessingFieldName = "DeviceInfo.ModGateWakeUpPeriod";
             DevInfoElm.Add(new XElement("ModGateWakeUpPeriod", this.DeviceInfo.ModGateWakeUpPeriod));
 
-            LastProcessingFieldName = "DeviceInfo.Rs223Rs485BridgeModeEnabled";
-            DevInfoElm.Add(new XElement("Rs223Rs485BridgeModeEnabled", this.DeviceInfo.Rs223Rs485BridgeModeEnabled));
+            LastProcessingFieldName = "DeviceInfo.Rs232Rs485BridgeModeEnabled";
+            DevInfoElm.Add(new XElement("Rs223Rs485BridgeModeEnabled", this.DeviceInfo.Rs232Rs485BridgeModeEnabled));
 
             // Append SMTP configuration element
             XElement SmtpElm = new XElement("SMTP");
@@ -738,7 +738,7 @@ namespace GalroRa.WRTUDevice
             XElement DOStateCfgElm = new XElement("DOStateConfig");
             // Exactly 8 outputs are written, so DOBehaviorOnReboot must have at least 8 entries or
             // this throws. The loader reads back as many as are present.
-            for (int i = 0; i < 8; i++)
+            for (int i = 0; i < DigitalOutputsStateConfig.DO_BOR_COUNT; i++)
             {
                 LastProcessingFieldName = "DOStateItem #" + i;
                 DOStateCfgElm.Add(new XElement("DOStateItem", DOStateCfg.DOBehaviorOnReboot[i].ToString()));
@@ -780,10 +780,10 @@ namespace GalroRa.WRTUDevice
 
             // Append feature flags 
             XElement FeaturesElm = new XElement("Features");
-            LastProcessingFieldName = "Features.FeatersFlags";
+            LastProcessingFieldName = "Features.FeatureFlags";
             // Saved as the decimal text of the 64-bit flag word, which is what UInt64.Parse in
             // LoadFromXML expects.
-            FeaturesElm.Add(new XElement("Flags", this.Features.FeatersFlags));
+            FeaturesElm.Add(new XElement("Flags", this.Features.FeatureFlags));
 
             // Append contact info
             XElement ContactsElm = new XElement("Contacts");
@@ -1667,8 +1667,8 @@ namespace GalroRa.WRTUDevice
 
         
         /// <summary>
-        /// Uses ContactInfo equality, which is reference equality unless ContactInfo defines its
-        /// own, not an id comparison.
+        /// Uses ContactInfo.Equals (IEquatable), which compares the trimmed first and last names
+        /// ignoring case, not the ids.
         /// </summary>
         public bool IsContactExists(ContactInfo Contact)
         {
