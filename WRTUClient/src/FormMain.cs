@@ -219,7 +219,7 @@ namespace WRTUClient
 			const string title = "Check for updates";
 			try
 			{
-				if (Info.IsFailed) throw Info.Excetion;
+				if (Info.IsFailed) throw Info.Exception;
 				var current = typeof(FormMain).Assembly.GetName().Version;
 				if (new Version(Info.Version) <= current)
 				{
@@ -245,7 +245,7 @@ namespace WRTUClient
 			if (Package.IsCanceled) return;
 			try
 			{
-				if (Package.IsFailed) throw Package.Excetion;
+				if (Package.IsFailed) throw Package.Exception;
 				_Updater.BeginUpdateSetup();
 			}
 			catch (Exception ex)

@@ -51,7 +51,7 @@ namespace WRTUClient
 	public class SoftwareInfo
 	{
 		public bool IsFailed { get; set; }
-		public Exception Excetion { get; set; }
+		public Exception Exception { get; set; }
 		public string Id { get; set; }
 		public string Version { get; set; }
 		public string ReleaseDate { get; set; }

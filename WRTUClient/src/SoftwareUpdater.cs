@@ -74,12 +74,12 @@ namespace WRTUClient
 				catch (WebException webEx)
 				{
 					_SoftwareInfo.IsFailed = true;
-					_SoftwareInfo.Excetion = webEx;
+					_SoftwareInfo.Exception = webEx;
 				}
 				catch (Exception ex)
 				{
 					_SoftwareInfo.IsFailed = true;
-					_SoftwareInfo.Excetion = ex;
+					_SoftwareInfo.Exception = ex;
 				}
 				finally
 				{
@@ -122,7 +122,7 @@ namespace WRTUClient
 				catch (Exception ex)
 				{
 					_UpdatePackageInfo.IsFailed = true;
-					_UpdatePackageInfo.Excetion = ex;
+					_UpdatePackageInfo.Exception = ex;
 					// No download runs to close the progress dialog and report, so both happen here.
 					progressDlg.ProgressClose();
 					if (_Callback != null)
@@ -193,7 +193,7 @@ namespace WRTUClient
 				_UpdatePackageInfo.IsCanceled = true;
 			}
 			_UpdatePackageInfo.IsFailed = e.Error != null;
-			_UpdatePackageInfo.Excetion = e.Error;
+			_UpdatePackageInfo.Exception = e.Error;
 
 			if (_Callback != null)
 			{
@@ -221,7 +221,7 @@ namespace WRTUClient
 	{
 		public bool IsFailed { get; set; }
 		public bool IsCanceled { get; set; }
-		public Exception Excetion { get; set; }
+		public Exception Exception { get; set; }
 		public string PathToFile { get; set; }
 
 	}

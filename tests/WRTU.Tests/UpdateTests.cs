@@ -84,12 +84,12 @@ namespace WRTU.Tests
 			{
 				var updater = new SoftwareUpdater();
 				var info = Check(updater);
-				Assert.False(info.IsFailed, info.Excetion?.ToString());
+				Assert.False(info.IsFailed, info.Exception?.ToString());
 				Assert.True(new Version(info.Version) > typeof(SoftwareUpdater).Assembly.GetName().Version);
 				Assert.NotEmpty(info.ChangesList);
 
 				var package = Download(updater);
-				Assert.False(package.IsFailed, package.Excetion?.ToString());
+				Assert.False(package.IsFailed, package.Exception?.ToString());
 				Assert.Equal(updater.SetupFileLocalPath, package.PathToFile);
 				Assert.Equal(File.ReadAllBytes(SetupFile), File.ReadAllBytes(package.PathToFile));
 
@@ -112,7 +112,7 @@ namespace WRTU.Tests
 
 				var package = Download(updater);
 				Assert.True(package.IsFailed);
-				Assert.Equal(HttpStatusCode.NotFound, ((HttpWebResponse)Assert.IsType<WebException>(package.Excetion).Response).StatusCode);
+				Assert.Equal(HttpStatusCode.NotFound, ((HttpWebResponse)Assert.IsType<WebException>(package.Exception).Response).StatusCode);
 				Assert.Throws<InvalidOperationException>(() => updater.BeginUpdateSetup());
 			}
 		}
@@ -122,7 +122,7 @@ namespace WRTU.Tests
 		{
 			var info = Check(new SoftwareUpdater());
 			Assert.True(info.IsFailed);
-			Assert.IsType<WebException>(info.Excetion);
+			Assert.IsType<WebException>(info.Exception);
 		}
 	}
 }
