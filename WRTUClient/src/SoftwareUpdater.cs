@@ -59,8 +59,8 @@ namespace WRTUClient
 					_SoftwareInfo.ReleaseDate = xmlSoftware.Element("ReleaseDate").Value;
 					_SoftwareInfo.SetupFileUrl = xmlSoftware.Element("SetupFileUrl").Value;
 
-					var xmlChages = xmlSoftware.Element("ChangesList").Elements("Item");
-					foreach (var item in xmlChages)
+					var xmlChanges = xmlSoftware.Element("ChangesList").Elements("Item");
+					foreach (var item in xmlChanges)
 					{
 						if (item.Value.Trim() != "")
 						{
