@@ -35,7 +35,7 @@ namespace WRTUClient
             foreach (var t in _DevCfg.Tags)
             {
                 // Tags with addresses 45000 to 45199 are never offered for selection.
-                if ((t.Addr >= 45000) && (t.Addr <= 45199))
+                if ((t.Addr >= ModbusMap.WRTU_MB_USER_DEFINED_EXPRESSION_FIRST) && (t.Addr <= ModbusMap.WRTU_MB_USER_DEFINED_EXPRESSION_FLOAT_LAST))
                 {
                     continue;
                 }
