@@ -762,11 +762,11 @@ namespace WRTUClient
             bool mb = type == TagType.WRTU_TAG_TYPE_MB;
             this._ctrlMBRtu.Text = mb ? t.mbRtu.ToString() : "";
             this._ctrlMBRegister.Text = mb ? t.mbRegister.ToString() : "";
-            this._ctrlMBRegisterType.SelectedIndex = Math.Min((int)t.mbRegisterType, 3);
+            this._ctrlMBRegisterType.SelectedIndex = Math.Min((int)t.mbRegisterType, ModbusRegisterTypes.HoldingRegister);
             this._ctrlMBValueType.SelectedIndex = Math.Min((int)t.mbValueType, ModbusTagType.Float);
-            this._ctrlMBValueByteOrder.SelectedIndex = Math.Min((int)t.mbValueByteOrder, 3);
+            this._ctrlMBValueByteOrder.SelectedIndex = Math.Min((int)t.mbValueByteOrder, ByteOrder.WordSwap);
 
-            this._ctrlEquationType.SelectedIndex = Math.Min((int)t.EquationType, 2);
+            this._ctrlEquationType.SelectedIndex = Math.Min((int)t.EquationType, (int)EquationType.WRTU_EQUATION_1);
             SetNum(this._ctrlValueA, t.a);
             SetNum(this._ctrlValueB, t.b);
 
@@ -778,7 +778,7 @@ namespace WRTUClient
             this.UpdateScalingControls();
 
             AlarmConfig a = t.AlarmCfg;
-            this._ctrlAlarmType.SelectedIndex = Math.Min((int)a.Type, 3);
+            this._ctrlAlarmType.SelectedIndex = Math.Min((int)a.Type, (int)AlarmTypes.WRTU_ALARM_TYPE_EXACTVALUE);
             SetNum(this._ctrlAlarmTimeout, a.Timeout);
             SetNum(this._ctrlDeadband, a.Deadband);
             SetNum(this._ctrlLowLow, a.LowLow);
