@@ -47,20 +47,4 @@ namespace WRTUClient
 		public int Address { get { return _Addr; } }
 		#endregion
 	}
-
-	public class SoftwareInfo
-	{
-		public bool IsFailed { get; set; }
-		public Exception Exception { get; set; }
-		public string Id { get; set; }
-		public string Version { get; set; }
-		public string ReleaseDate { get; set; }
-		public string SetupFileUrl { get; set; }
-		public List<string> ChangesList { get; set; }
-
-		public SoftwareInfo()
-		{
-			ChangesList = new List<string>();
-		}
-	}
 }

@@ -1,5 +1,6 @@
 using WRTUClient.Properties;
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
@@ -214,6 +215,22 @@ namespace WRTUClient
 				// Terminate the download process...                
 				wc.CancelAsync();
 			}
+		}
+	}
+
+	public class SoftwareInfo
+	{
+		public bool IsFailed { get; set; }
+		public Exception Exception { get; set; }
+		public string Id { get; set; }
+		public string Version { get; set; }
+		public string ReleaseDate { get; set; }
+		public string SetupFileUrl { get; set; }
+		public List<string> ChangesList { get; set; }
+
+		public SoftwareInfo()
+		{
+			ChangesList = new List<string>();
 		}
 	}
 
