@@ -1,5 +1,6 @@
 using WRTUClient.Properties;
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
@@ -59,8 +60,8 @@ namespace WRTUClient
 					_SoftwareInfo.ReleaseDate = xmlSoftware.Element("ReleaseDate").Value;
 					_SoftwareInfo.SetupFileUrl = xmlSoftware.Element("SetupFileUrl").Value;
 
-					var xmlChages = xmlSoftware.Element("ChangesList").Elements("Item");
-					foreach (var item in xmlChages)
+					var xmlChanges = xmlSoftware.Element("ChangesList").Elements("Item");
+					foreach (var item in xmlChanges)
 					{
 						if (item.Value.Trim() != "")
 						{
@@ -74,12 +75,12 @@ namespace WRTUClient
 				catch (WebException webEx)
 				{
 					_SoftwareInfo.IsFailed = true;
-					_SoftwareInfo.Excetion = webEx;
+					_SoftwareInfo.Exception = webEx;
 				}
 				catch (Exception ex)
 				{
 					_SoftwareInfo.IsFailed = true;
-					_SoftwareInfo.Excetion = ex;
+					_SoftwareInfo.Exception = ex;
 				}
 				finally
 				{
@@ -122,7 +123,7 @@ namespace WRTUClient
 				catch (Exception ex)
 				{
 					_UpdatePackageInfo.IsFailed = true;
-					_UpdatePackageInfo.Excetion = ex;
+					_UpdatePackageInfo.Exception = ex;
 					// No download runs to close the progress dialog and report, so both happen here.
 					progressDlg.ProgressClose();
 					if (_Callback != null)
@@ -193,7 +194,7 @@ namespace WRTUClient
 				_UpdatePackageInfo.IsCanceled = true;
 			}
 			_UpdatePackageInfo.IsFailed = e.Error != null;
-			_UpdatePackageInfo.Excetion = e.Error;
+			_UpdatePackageInfo.Exception = e.Error;
 
 			if (_Callback != null)
 			{
@@ -217,11 +218,27 @@ namespace WRTUClient
 		}
 	}
 
+	public class SoftwareInfo
+	{
+		public bool IsFailed { get; set; }
+		public Exception Exception { get; set; }
+		public string Id { get; set; }
+		public string Version { get; set; }
+		public string ReleaseDate { get; set; }
+		public string SetupFileUrl { get; set; }
+		public List<string> ChangesList { get; set; }
+
+		public SoftwareInfo()
+		{
+			ChangesList = new List<string>();
+		}
+	}
+
 	public class UpdatePackageInfo
 	{
 		public bool IsFailed { get; set; }
 		public bool IsCanceled { get; set; }
-		public Exception Excetion { get; set; }
+		public Exception Exception { get; set; }
 		public string PathToFile { get; set; }
 
 	}
